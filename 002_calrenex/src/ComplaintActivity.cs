@@ -40,7 +40,7 @@ namespace calrenex
 				CallpriviousActivity();
     		};			
 			User clsUser=new User();
-			User_Demo objuserDetail = new User_Demo();
+			User objuserDetail = new User();
 			config confi = new config();
 			Complaintnature objuserT = new Complaintnature();
 			confi.Url = GlobalField.SiteUrl + "Android/user.ashx";

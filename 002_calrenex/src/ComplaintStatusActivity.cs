@@ -144,7 +144,7 @@ namespace calrenex
 		public void funSearchstatus(string docket)
 		{
 			User objuser = new User();
-			User_Demo objuser_demo = new User_Demo();
+			User objuser_demo = new User();
 			config objconfig = new config();
 			Complaintnature objcomplaintnature = new Complaintnature();
 			objconfig.Url = GlobalField.SiteUrl + "Android/user.ashx";

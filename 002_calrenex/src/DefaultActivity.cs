@@ -15,7 +15,7 @@ namespace calrenex
 			// Set our view from the "main" layout resource
 			base.OnCreate(bundle);
 
-			SetContentView(Resource.Layout.Main);
+			SetContentView(Resource.Layout.DefaultMac);
 			Android.Widget.ImageView imgpostcomplaint = this.FindViewById<Android.Widget.ImageView>(Resource.Id.imageView);
 			imgpostcomplaint.SetImageResource(Resource.Drawable.nagarimage);
 			Android.Widget.TextView txtnagarname = this.FindViewById<Android.Widget.TextView>(Resource.Id.NagarNigamName);

@@ -75,7 +75,7 @@ namespace calrenex
                         btnsave.Clickable = true;
                         // Logged-in officers go to their main screen and everyone else goes to
                         // MainActivity. This screen is not finished, so Back returns to it.
-                        if (GlobalField.LoginApiKeyId != "")
+                        if (GlobalField.LoginApiKeyId != null && GlobalField.LoginApiKeyId != "")
                         {
                             Intent intent = new Intent(this, typeof(ZoneOfficerMainLayout));
                             StartActivity(intent);

@@ -67,7 +67,7 @@ namespace calrenex
 						pd.SetMessage ("Please wait...");
 						pd.SetCancelable (false);
 						pd.Show ();
-						(new System.Threading.Thread(delegate{
+						(new System.Threading.Thread(delegate(){
 						try{
 						ZoneOfficer obj=new ZoneOfficer();
 						config objconfig=new config();

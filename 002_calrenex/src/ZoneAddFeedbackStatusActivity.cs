@@ -62,7 +62,7 @@ namespace calrenex
 						pd.SetMessage ("Please wait...");
 						pd.SetCancelable (false);
 						pd.Show ();
-						(new System.Threading.Thread(delegate{
+						(new System.Threading.Thread(delegate(){
 						try{
 						ZoneOfficer obj=new ZoneOfficer();
 						RenleDor.config objconfig=new RenleDor.config();

@@ -110,9 +110,8 @@ namespace calrenex
                                     projobj.Id = Convert.ToInt32(txtdocketno.Text.ToString());
                                     projobj.GetComplaintDetailByDocketNo(configobj, ref comList);
 
-                                    // A key of "-1" marks an invalid docket. Every other entry
-                                    // opens the disposal screen, once per entry, so a reply with
-                                    // several entries starts several activities.
+                                    // A key of "-1" marks an invalid docket. The "Id" entry of a
+                                    // record opens the disposal screen, once per record.
                                     foreach (Dictionary<string, string> i in comList)
                                     {
                                         foreach (KeyValuePair<string, string> kv in i)
@@ -126,7 +125,7 @@ namespace calrenex
                                                     txErrorMessage.Text = "*Invalid Docket";
                                                 });
                                             }
-                                            else
+                                            else if (kv.Key == "Id")
                                                 RunOnUiThread(() =>
                                                 {
                                                     tblLayouteError.Visibility = ViewStates.Gone;

@@ -161,7 +161,7 @@ namespace calrenex
 
                         else
                         {
-                            conTypeId = 1;
+                            conTypeId = 2;
                             conTypeDesc = ContypeDesctwo.Text.ToString();
                             tblErrorLayout.Visibility = Android.Views.ViewStates.Gone;
 
@@ -182,7 +182,7 @@ namespace calrenex
                         else
                         {
                             // Contact type ids sent to the server: mobile gives 1, in person gives
-                            // 1, letter gives 3.
+                            // 2, letter gives 3.
                             conTypeId = 3;
                             conTypeDesc = ContypeDescthree.Text.ToString();
                             tblErrorLayout.Visibility = Android.Views.ViewStates.Gone;

@@ -1,0 +1,301 @@
+// Stand-in for the phone itself (the host's part): it starts the app's launcher activity, as a phone
+// does, takes a user's commands (tap, type, select, back, date, camera, gallery, cancel, screen) and
+// prints the screen once the app has settled.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.Tracing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Text;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.Device
+{
+    public sealed class Device : IDisposable
+    {
+        readonly Phone phone;
+
+        public Device(Assembly app, string deviceId, string line1, string storage)
+        {
+            phone = new Phone(app, deviceId, line1, storage);
+        }
+
+        /// <summary>Starts the app's [Activity(MainLauncher = true)] and gives the first screen.</summary>
+        public string Start()
+        {
+            Type launcher = phone.App.GetTypes().First(t => Phone.Attribute(t)?.MainLauncher == true);
+            phone.Post(() => phone.Launch(new Intent(phone.AppContext, launcher), null, -1));
+            return Settle();
+        }
+
+        public bool Closed => phone.Top == null;
+
+        /// <summary>Does one command and gives what it prints: an error line if it cannot be done, then the screen.</summary>
+        public string Run(string line)
+        {
+            string[] words = line.Trim().Split(' ', 2);
+            string rest = words.Length > 1 ? words[1] : "";
+            string error = null;
+            phone.Invoke(() =>
+            {
+                try { error = Do(words[0], rest); }
+                catch (Exception e) { error = e.Message; }
+            });
+            string screen = Settle();
+            return error == null ? screen : "error: " + error + "\n" + screen;
+        }
+
+        string Do(string verb, string rest)
+        {
+            object top = phone.Top;
+            var activity = top as Activity;
+            OtherApp other = top as OtherApp;
+            Dialog dialog = activity?.dialogs.LastOrDefault(d => !(d is ProgressDialog));
+            switch (verb)
+            {
+                case "screen":
+                    return null;
+                case "back":
+                    if (other != null && other.Caller != null)
+                        phone.Answer(other, Result.Canceled, null);
+                    else if (other != null)
+                        phone.Stack.Remove(other);
+                    else if (dialog != null && dialog.cancelable)
+                        dialog.Dismiss();
+                    else if (activity != null)
+                        activity.OnBackPressed();
+                    return null;
+                case "tap":
+                    if (activity == null)
+                        return "no app screen to tap";
+                    if (dialog is AlertDialog alert && !(alert is DatePickerDialog))
+                    {
+                        int index = alert.buttons.FindIndex(b => b.Key == rest);
+                        if (index >= 0)
+                        {
+                            alert.Press(index);
+                            return null;
+                        }
+                    }
+                    View view = (dialog?.content == null ? null : Find(dialog.content, rest)) ?? Find(activity.content, rest);
+                    if (view == null)
+                        return "no view " + rest + " on the screen";
+                    view.Tap();
+                    return null;
+                case "type":
+                case "select":
+                    string[] parts = rest.Split(' ', 2);
+                    View target = activity == null ? null : (dialog?.content == null ? null : Find(dialog.content, parts[0])) ?? Find(activity.content, parts[0]);
+                    string value = parts.Length > 1 ? parts[1] : "";
+                    if (verb == "type" && target is EditText edit)
+                        edit.Text = value;
+                    else if (verb == "select" && target is Spinner spinner && Array.IndexOf(spinner.Items, value) >= 0)
+                        spinner.position = Array.IndexOf(spinner.Items, value);
+                    else
+                        return verb == "type" ? "no text box " + parts[0] + " on the screen" : "no spinner " + parts[0] + " with item " + value;
+                    return null;
+                case "date":
+                    if (!(dialog is DatePickerDialog picker))
+                        return "no date picker open";
+                    picker.Set(DateTime.ParseExact(rest, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+                    return null;
+                case "camera":
+                case "gallery":
+                    if (other == null || other.Title != verb)
+                        return "the " + verb + " is not open";
+                    if (!File.Exists(rest))
+                        return "no file " + rest;
+                    if (verb == "camera")
+                    {
+                        File.Copy(rest, other.Output.FilePath, true);
+                        phone.Answer(other, Result.Ok, null);
+                        return null;
+                    }
+                    string path = Path.GetFullPath(rest);
+                    lock (phone.Gallery)
+                        if (!phone.Gallery.Contains(path))
+                            phone.Gallery.Add(path);
+                    var picked = new Intent().SetData(Net.Uri.Parse("content://media/external/images/media/" + (phone.Gallery.IndexOf(path) + 1)));
+                    phone.Answer(other, Result.Ok, picked);
+                    return null;
+                case "cancel":
+                    if (other == null || other.Caller == null)
+                        return "no camera or gallery open";
+                    phone.Answer(other, Result.Canceled, null);
+                    return null;
+                default:
+                    return "unknown command " + verb;
+            }
+        }
+
+        /// <summary>A shown view named by its Resource.Id name, else by its shown text, else by its number.</summary>
+        View Find(View root, string name)
+        {
+            if (root == null)
+                return null;
+            List<View> shown = root.All().Where(v => v.Shown).ToList();
+            if (phone.TryId(name, out int id) && shown.Any(v => v.Id == id))
+                return shown.First(v => v.Id == id);
+            return shown.FirstOrDefault(v => v is TextView t && !(v is EditText) && t.Text == name)
+                ?? shown.FirstOrDefault(v => v.Id.ToString() == name);
+        }
+
+        /// <summary>Waits until no UI work is queued and nothing has changed for a while, then gives the screen.</summary>
+        string Settle()
+        {
+            int calm = 0, last = -1;
+            DateTime deadline = DateTime.UtcNow.AddSeconds(60);
+            while (calm < 8 && DateTime.UtcNow < deadline)
+            {
+                Thread.Sleep(25);
+                int changes = phone.Changes;
+                bool quiet = phone.Idle && ThreadPool.PendingWorkItemCount == 0 && Requests.InFlight == 0 && RunnableThreads() <= 1;
+                calm = quiet && changes == last ? calm + 1 : 0;
+                last = changes;
+            }
+            string screen = null;
+            phone.Invoke(() => screen = Screen());
+            return screen;
+        }
+
+        /// <summary>Threads of this process that have work to do (on a loaded machine, also those waiting for a core).</summary>
+        static int RunnableThreads()
+        {
+            int count = 0;
+            try
+            {
+                foreach (string task in Directory.GetDirectories("/proc/self/task"))
+                {
+                    string stat = File.ReadAllText(Path.Combine(task, "stat"));
+                    char state = stat[stat.LastIndexOf(')') + 2];
+                    if (state == 'R' || state == 'D')
+                        count++;
+                }
+            }
+            catch (IOException) { }
+            catch (UnauthorizedAccessException) { }
+            return count;
+        }
+
+        string Screen()
+        {
+            var text = new StringBuilder();
+            if (phone.Crash != null)
+            {
+                text.Append("error: the app stopped: " + phone.Crash.GetType().Name + ": " + phone.Crash.Message + "\n");
+                phone.Crash = null;
+            }
+            object top = phone.Top;
+            if (top == null)
+                text.Append("== app closed ==\n");
+            else if (top is OtherApp other)
+                text.Append("== " + other.Title + " ==\n");
+            else
+            {
+                var activity = (Activity)top;
+                text.Append("== " + activity.GetType().Name + " \"" + Phone.Attribute(activity.GetType())?.Label + "\" ==\n");
+                Views(activity.content, text);
+                foreach (Dialog dialog in activity.dialogs)
+                {
+                    if (dialog is ProgressDialog progress)
+                    {
+                        text.Append("progress: " + progress.message + "\n");
+                        continue;
+                    }
+                    text.Append("-- dialog --\n");
+                    if (dialog is DatePickerDialog picker)
+                        text.Append("date: " + picker.date.ToString("yyyy-MM-dd") + "\n");
+                    else if (dialog is AlertDialog alert)
+                    {
+                        text.Append("title: " + alert.title + "\n");
+                        foreach (var button in alert.buttons)
+                            text.Append("button: " + button.Key + "\n");
+                    }
+                    Views(dialog.content, text);
+                }
+            }
+            lock (phone.Toasts)
+            {
+                foreach (string toast in phone.Toasts)
+                    text.Append("toast: " + toast + "\n");
+                phone.Toasts.Clear();
+            }
+            return text.ToString();
+        }
+
+        void Views(View root, StringBuilder text)
+        {
+            if (root == null)
+                return;
+            foreach (View view in root.All().Where(v => v.Shown && !(v is ViewGroup)))
+            {
+                string id = phone.Name("Id", view.Id) ?? view.Id.ToString();
+                string shown = view is RadioButton radio ? (radio.Checked ? "[x] " : "[ ] ") + radio.Text
+                    : view is TextView t ? t.Text
+                    : view is Spinner spinner ? spinner.SelectedItem?.ToString()
+                    : view is ImageView image ? image.image : "";
+                text.Append(id + " " + view.GetType().Name + ": " + shown.Replace("\r", "").Replace("\n", "\\n") + "\n");
+            }
+        }
+
+        public void Dispose() => phone.Stop();
+
+        /// <summary>Counts the HTTP requests the app has in flight, from the runtime's own events.</summary>
+        sealed class Requests : EventListener
+        {
+            static readonly Requests listener = new Requests();
+            static int inFlight;
+
+            internal static int InFlight => Volatile.Read(ref inFlight) + (listener == null ? 0 : 0);
+
+            protected override void OnEventSourceCreated(EventSource source)
+            {
+                if (source.Name == "System.Net.Http")
+                    EnableEvents(source, EventLevel.Informational);
+            }
+
+            protected override void OnEventWritten(EventWrittenEventArgs e)
+            {
+                if (e.EventName == "RequestStart")
+                    Interlocked.Increment(ref inFlight);
+                else if (e.EventName == "RequestStop")
+                    Interlocked.Decrement(ref inFlight);
+            }
+        }
+
+        /// <summary>
+        /// Runs the app (the path of its assembly) on this device. Settings: DEVICE_ID, DEVICE_LINE1,
+        /// DEVICE_STORAGE (a fresh folder when unset).
+        /// </summary>
+        public static int Main(string[] args)
+        {
+            string appPath = Path.GetFullPath(args[0]);
+            AssemblyLoadContext.Default.Resolving += (context, name) =>
+            {
+                string file = Path.Combine(Path.GetDirectoryName(appPath), name.Name + ".dll");
+                return File.Exists(file) ? context.LoadFromAssemblyPath(file) : null;
+            };
+            string storage = System.Environment.GetEnvironmentVariable("DEVICE_STORAGE");
+            if (string.IsNullOrEmpty(storage))
+                storage = Directory.CreateTempSubdirectory("device-").FullName;
+            var device = new Device(AssemblyLoadContext.Default.LoadFromAssemblyPath(appPath),
+                System.Environment.GetEnvironmentVariable("DEVICE_ID") ?? "358240051111110",
+                System.Environment.GetEnvironmentVariable("DEVICE_LINE1") ?? "", storage);
+            bool ended = false;
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { if (!ended) Console.Out.Write("== app closed ==\n"); };
+            Console.Out.Write(device.Start());
+            string line;
+            while (!device.Closed && (line = Console.In.ReadLine()) != null && line.Trim() != "quit")
+                if (line.Trim() != "")
+                    Console.Out.Write(device.Run(line));
+            ended = true;
+            return 0;
+        }
+    }
+}
