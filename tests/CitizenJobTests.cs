@@ -186,6 +186,8 @@ namespace calrenex.Tests
                 start.ArgumentList.Add(Path.Combine(dir, "calrenex.dll"));
                 start.Environment["http_proxy"] = "http://127.0.0.1:" + app.Port;
                 start.Environment["DEVICE_ID"] = App.DeviceId;
+                start.Environment.Remove("no_proxy");
+                start.Environment.Remove("NO_PROXY");
                 using (Process device = Process.Start(start))
                 {
                     device.StandardInput.Write("type txtMobile 9876543210\ntap save\nback\ntap Cancel\nback\ntap Exit\n");

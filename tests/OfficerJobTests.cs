@@ -95,7 +95,7 @@ namespace calrenex.Tests
         }
 
         [Fact]
-        public void Resolving_with_reduced_options_completes_the_complaint()
+        public void Resolving_with_reduced_options_and_a_gallery_photo_completes_the_complaint()
         {
             using (var app = new App())
             {
@@ -103,7 +103,10 @@ namespace calrenex.Tests
                 string form = app.Do("tap pendingcomplaint", "tap 1001", "tap Editbtn");
                 On("ZoneAddStatusLessOptionActivity", form);
                 Shows("txtDockateNo TextView: 1001", form);
+                Assert.StartsWith("== gallery ==", app.Do("tap imgGallrey"));
+                Shows("image ImageView: bitmap 200x100", app.Do("gallery " + App.Photo(800, 400)));
                 On("ZoneOfficerSuccessActivity", app.Do("type txtstatus Road relaid", "tap btn_update"));
+                Assert.Equal(1, app.Requests("UpdateAndroidFileName FileName=Uploads/"));
                 Shows("toast: Congrats! You have resolved all complaints.", app.Do("tap OK", "tap pendingcomplaint"));
                 Shows("statusVal TextView: Complete", app.Do("back", "tap disposal", "type txtdocketno 1001", "tap btnsend"));
             }

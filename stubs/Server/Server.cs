@@ -549,7 +549,7 @@ namespace BackEnd
 
         private static bool ParseDay(string text, out DateTime day)
         {
-            return DateTime.TryParseExact(text, new[] { "dd/MMM/yyyy", "d/MMM/yyyy", "dd/MM/yyyy" },
+            return DateTime.TryParseExact(text, "dd/MMM/yyyy",
                 CultureInfo.InvariantCulture, DateTimeStyles.None, out day);
         }
 

@@ -19,10 +19,12 @@ namespace Android.Device
 {
     public sealed class Device : IDisposable
     {
+        static readonly Requests requests = new Requests();
         readonly Phone phone;
 
         public Device(Assembly app, string deviceId, string line1, string storage)
         {
+            GC.KeepAlive(requests);
             phone = new Phone(app, deviceId, line1, storage);
         }
 
@@ -146,41 +148,32 @@ namespace Android.Device
                 ?? shown.FirstOrDefault(v => v.Id.ToString() == name);
         }
 
-        /// <summary>Waits until no UI work is queued and nothing has changed for a while, then gives the screen.</summary>
+        /// <summary>
+        /// Waits until no UI work is queued or running, no request is in flight and the app's threads
+        /// have used next to no CPU for a while (on a loaded machine a thread waiting for a core soon
+        /// gets one and shows), then gives the screen.
+        /// </summary>
         string Settle()
         {
             int calm = 0, last = -1;
-            DateTime deadline = DateTime.UtcNow.AddSeconds(60);
+            DateTime deadline = DateTime.UtcNow.AddSeconds(60), then = DateTime.UtcNow;
+            TimeSpan used = System.Environment.CpuUsage.TotalTime;
             while (calm < 8 && DateTime.UtcNow < deadline)
             {
                 Thread.Sleep(25);
+                DateTime now = DateTime.UtcNow;
+                TimeSpan cpu = System.Environment.CpuUsage.TotalTime;
                 int changes = phone.Changes;
-                bool quiet = phone.Idle && ThreadPool.PendingWorkItemCount == 0 && Requests.InFlight == 0 && RunnableThreads() <= 1;
+                bool quiet = phone.Idle && ThreadPool.PendingWorkItemCount == 0 && Requests.InFlight <= 0
+                    && (cpu - used).TotalMilliseconds < 0.1 * (now - then).TotalMilliseconds;
                 calm = quiet && changes == last ? calm + 1 : 0;
                 last = changes;
+                then = now;
+                used = cpu;
             }
             string screen = null;
             phone.Invoke(() => screen = Screen());
             return screen;
-        }
-
-        /// <summary>Threads of this process that have work to do (on a loaded machine, also those waiting for a core).</summary>
-        static int RunnableThreads()
-        {
-            int count = 0;
-            try
-            {
-                foreach (string task in Directory.GetDirectories("/proc/self/task"))
-                {
-                    string stat = File.ReadAllText(Path.Combine(task, "stat"));
-                    char state = stat[stat.LastIndexOf(')') + 2];
-                    if (state == 'R' || state == 'D')
-                        count++;
-                }
-            }
-            catch (IOException) { }
-            catch (UnauthorizedAccessException) { }
-            return count;
         }
 
         string Screen()
@@ -249,10 +242,9 @@ namespace Android.Device
         /// <summary>Counts the HTTP requests the app has in flight, from the runtime's own events.</summary>
         sealed class Requests : EventListener
         {
-            static readonly Requests listener = new Requests();
             static int inFlight;
 
-            internal static int InFlight => Volatile.Read(ref inFlight) + (listener == null ? 0 : 0);
+            internal static int InFlight => Volatile.Read(ref inFlight);
 
             protected override void OnEventSourceCreated(EventSource source)
             {

@@ -12,7 +12,7 @@ namespace Android.Content
 
         public const string TelephonyService = "phone";
 
-        public Res.AssetManager Assets => new Res.AssetManager();
+        public Res.AssetManager Assets => new Res.AssetManager(phone.AppDir);
 
         public Java.Lang.Object GetSystemService(string name) =>
             name == TelephonyService ? new Telephony.TelephonyManager(phone) : null;
@@ -149,6 +149,11 @@ namespace Android.Content.Res
 
     public class AssetManager : Java.Lang.Object
     {
-        internal readonly string Root = System.IO.Path.Combine(Phone.Current.AppDir, "Assets");
+        internal readonly string Root;
+
+        internal AssetManager(string appDir)
+        {
+            Root = System.IO.Path.Combine(appDir, "Assets");
+        }
     }
 }

@@ -256,16 +256,19 @@ namespace Android.Widget
     {
     }
 
-    public class ArrayAdapter<T> : Java.Lang.Object, ISpinnerAdapter
+    public class ArrayAdapter : Java.Lang.Object, ISpinnerAdapter
     {
-        internal readonly T[] items;
-
-        public ArrayAdapter(Context context, int textViewResourceId, T[] objects)
-        {
-            items = objects;
-        }
+        internal string[] items = new string[0];
 
         public void SetDropDownViewResource(int resource) { }
+    }
+
+    public class ArrayAdapter<T> : ArrayAdapter
+    {
+        public ArrayAdapter(Context context, int textViewResourceId, T[] objects)
+        {
+            items = objects.Select(o => o.ToString()).ToArray();
+        }
     }
 
     public class Spinner : View
@@ -276,8 +279,7 @@ namespace Android.Widget
 
         public ISpinnerAdapter Adapter { get; set; }
 
-        internal string[] Items => Adapter == null ? new string[0]
-            : ((System.Collections.IEnumerable)Adapter.GetType().GetField("items", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Adapter)).Cast<object>().Select(o => o.ToString()).ToArray();
+        internal string[] Items => (Adapter as ArrayAdapter)?.items ?? new string[0];
 
         public Java.Lang.Object SelectedItem => Items.Length == 0 ? null : new Java.Lang.Object(Items[position]);
     }
