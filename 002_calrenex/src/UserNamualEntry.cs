@@ -169,22 +169,22 @@ namespace calrenex
 				
 				txtMsg.SetText ("Want to registered this mobile no. for this App?", TextView.BufferType.Normal);
 				txtTitle.SetText ("Mobile Registration", TextView.BufferType.Normal);
-				SaveMobile.Click += delegate {
-					objconfig.Url = GlobalField.SiteUrl+"Android/user.ashx";
-					objconfig.MacId= GlobalField.MacId;
-					objconfig.MobileNo= usermobileno.ToString();
-					// Choosing save stores the device id with the entered number, then logs the
-					// complaint.
-					Objuser.InsertMacIdAndMobile(objconfig);
-					FunInsetComplaintLog (1);
-				};
-				cancel.Click+= delegate{
+				cancel.Click += delegate {
 					// Choosing no calls the log routine with 0, which only shows the "can not
 					// register" message and logs nothing.
 					FunInsetComplaintLog (0);
 					
 					mDialog.Dismiss ();
 					
+				};
+				SaveMobile.Click+= delegate{
+					objconfig.Url = GlobalField.SiteUrl+"Android/user.ashx";
+					objconfig.MacId= GlobalField.MacId;
+					objconfig.MobileNo= usermobileno.ToString();
+					// Choosing save stores the device id with the entered number, then
+					// logs the complaint.
+					Objuser.InsertMacIdAndMobile(objconfig);
+					FunInsetComplaintLog (1);
 				};
 				RunOnUiThread(() =>
 					{
