@@ -142,7 +142,7 @@ namespace Android.App
         internal void Press(int index)
         {
             Dismiss();
-            buttons[index].Value?.Invoke(this, new DialogClickEventArgs(index == 0 ? -1 : -2));
+            buttons[index].Value?.Invoke(this, new DialogClickEventArgs());
         }
 
         public class Builder

@@ -28,7 +28,6 @@ namespace Android.Content
         readonly Dictionary<string, object> extras = new Dictionary<string, object>();
         internal Type Component;
         internal Intent Chosen;
-        internal string MimeType;
 
         public Intent() { }
 
@@ -53,7 +52,6 @@ namespace Android.Content
             Component = o.Component;
             Action = o.Action;
             Data = o.Data;
-            MimeType = o.MimeType;
             Chosen = o.Chosen;
             extras = new Dictionary<string, object>(o.extras);
         }
@@ -74,11 +72,7 @@ namespace Android.Content
             return this;
         }
 
-        public Intent SetType(string type)
-        {
-            MimeType = type;
-            return this;
-        }
+        public Intent SetType(string type) => this;
 
         public Intent PutExtra(string name, string value)
         {
@@ -101,12 +95,6 @@ namespace Android.Content
 
     public class DialogClickEventArgs : EventArgs
     {
-        internal DialogClickEventArgs(int which)
-        {
-            Which = which;
-        }
-
-        public int Which { get; }
     }
 }
 
