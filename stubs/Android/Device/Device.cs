@@ -85,7 +85,7 @@ namespace Android.Device
                             return null;
                         }
                     }
-                    View view = (dialog?.content == null ? null : Find(dialog.content, rest)) ?? Find(activity.content, rest);
+                    View view = Find(activity, dialog, rest);
                     if (view == null)
                         return "no view " + rest + " on the screen";
                     view.Tap();
@@ -93,7 +93,7 @@ namespace Android.Device
                 case "type":
                 case "select":
                     string[] parts = rest.Split(' ', 2);
-                    View target = activity == null ? null : (dialog?.content == null ? null : Find(dialog.content, parts[0])) ?? Find(activity.content, parts[0]);
+                    View target = activity == null ? null : Find(activity, dialog, parts[0]);
                     string value = parts.Length > 1 ? parts[1] : "";
                     if (verb == "type" && target is EditText edit)
                         edit.Text = value;
@@ -119,11 +119,7 @@ namespace Android.Device
                         phone.Answer(other, Result.Ok, null);
                         return null;
                     }
-                    string path = Path.GetFullPath(rest);
-                    lock (phone.Gallery)
-                        if (!phone.Gallery.Contains(path))
-                            phone.Gallery.Add(path);
-                    var picked = new Intent().SetData(Net.Uri.Parse("content://media/external/images/media/" + (phone.Gallery.IndexOf(path) + 1)));
+                    var picked = new Intent().SetData(Net.Uri.Parse("content://media/external/images/media/" + phone.AddToGallery(Path.GetFullPath(rest))));
                     phone.Answer(other, Result.Ok, picked);
                     return null;
                 case "cancel":
@@ -135,6 +131,9 @@ namespace Android.Device
                     return "unknown command " + verb;
             }
         }
+
+        /// <summary>A shown view of the top dialog, else of the activity, by name (see Find below).</summary>
+        View Find(Activity activity, Dialog dialog, string name) => Find(dialog?.content, name) ?? Find(activity.content, name);
 
         /// <summary>A shown view named by its Resource.Id name, else by its shown text, else by its number.</summary>
         View Find(View root, string name)

@@ -81,9 +81,7 @@ namespace Android.App
         public void SendBroadcast(Intent intent)
         {
             if (intent.Action == Intent.ActionMediaScannerScanFile && intent.Data?.FilePath != null)
-                lock (phone.Gallery)
-                    if (!phone.Gallery.Contains(intent.Data.FilePath))
-                        phone.Gallery.Add(intent.Data.FilePath);
+                phone.AddToGallery(intent.Data.FilePath);
         }
 
         /// <summary>Reads the gallery's rows: content://media/external/images/media/N is its Nth picture.</summary>

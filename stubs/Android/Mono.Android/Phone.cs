@@ -194,6 +194,17 @@ namespace Android.App
                 app.Caller.Deliver(app.RequestCode, result, data);
         }
 
+        /// <summary>Adds the picture to the gallery once and gives its number there (from 1).</summary>
+        internal int AddToGallery(string path)
+        {
+            lock (Gallery)
+            {
+                if (!Gallery.Contains(path))
+                    Gallery.Add(path);
+                return Gallery.IndexOf(path) + 1;
+            }
+        }
+
         internal void Toast(string text)
         {
             lock (Toasts)
