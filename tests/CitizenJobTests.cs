@@ -23,6 +23,11 @@ namespace calrenex.Tests
                 foreach (string button in new[] { "Complaint Button: Complaint", "Status Button: Status", "Feedback Button: Feedback", "btnLogin Button: Login", "Contactus Button: Contact us" })
                     Shows(button, menu);
                 Shows("tvfootermessage TextView: ©2015 All Rights Reserved", menu);
+                app.ServerDown();
+                string offline = app.Restart();
+                On("MainActivity", offline);
+                Assert.Equal(2, offline.Split("toast: Error in network connection").Length - 1);
+                Shows("btnlogin Button: Exit", app.Do("back"));
             }
         }
 
@@ -170,7 +175,9 @@ namespace calrenex.Tests
             {
                 app.Registered();
                 Assert.StartsWith("== browser: http://contact.example ==", app.Do("tap Contactus"));
-                On("MainActivity", app.Do("back"));
+                string menu = app.Do("back");
+                On("MainActivity", menu);
+                Assert.DoesNotContain("progress:", menu);
             }
         }
 
@@ -184,7 +191,10 @@ namespace calrenex.Tests
                 var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
                 start.ArgumentList.Add(Path.Combine(dir, "device.dll"));
                 start.ArgumentList.Add(Path.Combine(dir, "calrenex.dll"));
-                start.Environment["http_proxy"] = "http://127.0.0.1:" + app.Port;
+                start.Environment["https_proxy"] = start.Environment["HTTPS_PROXY"] = "http://127.0.0.1:" + app.Port;
+                string authority = Path.Combine(Directory.CreateTempSubdirectory().FullName, "ca.pem");
+                File.WriteAllText(authority, app.Certificate.ExportCertificatePem());
+                start.Environment["DEVICE_CA"] = authority;
                 start.Environment["DEVICE_ID"] = App.DeviceId;
                 start.Environment.Remove("no_proxy");
                 start.Environment.Remove("NO_PROXY");

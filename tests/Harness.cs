@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.Json.Nodes;
 using Android.Device;
 using BackEnd;
 using SkiaSharp;
@@ -25,7 +26,8 @@ namespace calrenex.Tests
         readonly BackEndServer server;
         Device device;
 
-        public App()
+        /// <param name="complaints">When given, the seed's complaints are these (seed.json's shape).</param>
+        public App(string complaints = null)
         {
             GlobalField.LoginApiKeyId = null;
             GlobalField.Designation = null;
@@ -34,13 +36,23 @@ namespace calrenex.Tests
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            server = new BackEndServer(Port, Path.Combine(AppContext.BaseDirectory, "seed.json"), Directory.CreateTempSubdirectory().FullName, TextWriter.Synchronized(Log));
+            string seed = Path.Combine(AppContext.BaseDirectory, "seed.json");
+            if (complaints != null)
+            {
+                JsonNode json = JsonNode.Parse(File.ReadAllText(seed));
+                json["complaints"] = JsonNode.Parse(complaints);
+                File.WriteAllText(seed = Path.Combine(Directory.CreateTempSubdirectory().FullName, "seed.json"), json.ToJsonString());
+            }
+            server = new BackEndServer(Port, seed, Directory.CreateTempSubdirectory().FullName, TextWriter.Synchronized(Log));
             server.Start();
+            Device.Trust(server.Certificate);
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Port);
             Restart();
         }
 
         /// <summary>Starts the app again on a new device with the same id, as after a reboot.</summary>
+        public System.Security.Cryptography.X509Certificates.X509Certificate2 Certificate => server.Certificate;
+
         public string Restart()
         {
             device?.Dispose();
@@ -74,6 +86,9 @@ namespace calrenex.Tests
         }
 
         public string Status(string docket) => Do("tap Status", "type dockect_No " + docket, "tap newsearch");
+
+        /// <summary>The council's server stops answering; the phone's requests are refused.</summary>
+        public void ServerDown() => server.Stop();
 
         public int Requests(string line) => Log.ToString().Split('\n').Count(l => l.Contains(line));
 

@@ -14,6 +14,7 @@ namespace calrenex.Tests
                 string home = app.LoggedIn();
                 On("ZoneOfficerMainLayout", home);
                 Shows("TVwelcomemsg TextView: Welcome Zone Officer", home);
+                Assert.Equal(1, app.Requests("ValidateZoneLogin (POST) Username=zoneofficer Password=zone@123 ->"));
                 Shows("btnlogin Button: Exit", app.Do("back"));
                 Hides("btnlogin", app.Do("tap Cancel"));
             }
@@ -50,6 +51,16 @@ namespace calrenex.Tests
                 Shows("docketVal TextView: 1001", app.Do("tap 1001"));
                 On("ZoneOfficerPendingComplaint", app.Do("back"));
             }
+            var dockets = new System.Collections.Generic.List<string>();
+            for (int docket = 21474836; docket < 21474847; docket++)
+                dockets.Add("{\"docket\":" + docket + ",\"daysAgo\":1,\"typeId\":101,\"name\":\"Ravi\",\"houseNo\":\"1\",\"area\":\"MG Road\",\"description\":\"Pothole\",\"mobile\":\"9876543210\",\"status\":\"Incomplete\",\"actionText\":\"\"}");
+            using (var app = new App("[" + string.Join(",", dockets) + "]"))
+            {
+                app.LoggedIn();
+                string pending = app.Do("tap pendingcomplaint");
+                Assert.Contains("Button: 21474846\n", pending);
+                Shows("docketVal TextView: 21474846", app.Do("tap 21474846"));
+            }
         }
 
         [Fact]
@@ -81,6 +92,7 @@ namespace calrenex.Tests
                 Assert.StartsWith("== camera ==", app.Screen);
                 string preview = app.Do("camera " + App.Photo(1200, 1600));
                 Shows("ivDpicture ImageView: bitmap 150x200", preview);
+                app.Do("tap ivDimgupload", "cancel");
                 string done = app.Do("tap btnAdd");
                 On("ZoneOfficerSuccessActivity", done);
                 Shows("tv_message TextView: Your action has been added successfully.", done);
@@ -105,6 +117,7 @@ namespace calrenex.Tests
                 Shows("txtDockateNo TextView: 1001", form);
                 Assert.StartsWith("== gallery ==", app.Do("tap imgGallrey"));
                 Shows("image ImageView: bitmap 200x100", app.Do("gallery " + App.Photo(800, 400)));
+                app.Do("tap imgbtnclick", "cancel");
                 On("ZoneOfficerSuccessActivity", app.Do("type txtstatus Road relaid", "tap btn_update"));
                 Assert.Equal(1, app.Requests("UpdateAndroidFileName FileName=Uploads/"));
                 Shows("toast: Congrats! You have resolved all complaints.", app.Do("tap OK", "tap pendingcomplaint"));
@@ -194,6 +207,7 @@ namespace calrenex.Tests
                 app.LoggedIn();
                 string done = app.Do("tap btnchangepassword", "type txtpassword new&pass", "type txtconfirmpassword new&pass", "tap btnsave");
                 Shows("tv_message TextView: Your password has been updated successfully.", done);
+                Assert.Equal(1, app.Requests("flag=1 (POST) password=new&pass -> 1"));
                 app.Do("tap OK", "tap btnlogout", "type txtusrname zoneofficer", "type txtpassword zone@123", "tap btnEnter");
                 Shows("error_message TextView: *Please Enter Valid UserName/Password", app.Screen);
                 On("ZoneOfficerMainLayout", app.Do("type txtpassword new&pass", "tap btnEnter"));

@@ -7,7 +7,7 @@ namespace calrenex.Tests
     /// <summary>The client library against the back-end stand-in.</summary>
     public class RenleDorTests
     {
-        static config Url(string handler) => new config { Url = "http://portal.example/Android/" + handler };
+        static config Url(string handler) => new config { Url = "https://portal.example/Android/" + handler };
 
         [Fact]
         public void Text_with_ampersands_and_equals_signs_arrives_whole()

@@ -56,6 +56,7 @@ namespace calrenex.Tests
                 string unknown = app.Do("type dockect_No 9999", "tap newsearch");
                 Shows("basicInfoId TextView: *Invalid docket : 9999", unknown);
                 Hides("Statusback", unknown);
+                Shows("basicInfoId TextView: *Invalid docket : 12a", app.Do("type dockect_No 12a", "tap newsearch"));
             }
         }
 
@@ -74,6 +75,11 @@ namespace calrenex.Tests
                 Shows("txtusrname EditText: ", reset);
                 Shows("txtpassword EditText: ", reset);
                 Hides("error_message", reset);
+                On("ZoneOfficerMainLayout", app.Do("type txtusrname zoneofficer", "type txtpassword zone@123", "tap btnEnter"));
+                app.Restart();
+                refused = app.Do("tap btnLogin", "type txtusrname zoneofficer", "type txtpassword zone@124", "tap btnEnter");
+                On("LoginActivity", refused);
+                Shows("error_message TextView: *Please Enter Valid UserName/Password", refused);
             }
         }
 
@@ -131,9 +137,35 @@ namespace calrenex.Tests
                 Shows("txterrormessage TextView: *Enter Docket Number", app.Do("tap disposal", "tap btnsend"));
                 Shows("txterrormessage TextView: *Invalid Docket", app.Do("type txtdocketno 4444", "tap btnsend"));
                 Shows("txterrormessage TextView: *Invalid Docket", app.Do("tap btn_status"));
+                Shows("txterrormessage TextView: *Invalid Docket No.", app.Do("type txtdocketno 12a", "tap btn_disposal"));
+                Shows("txterrormessage TextView: *Invalid Docket", app.Do("tap btn_status"));
                 app.Do("back", "tap btnfeedback", "tap imgenddate", "date " + System.DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"));
                 Shows("txterrormsg TextView: *Enddate Must be Greater StartDate", app.Do("tap btnRemarks"));
+                Shows("txterrormsg TextView: *Please Select Date", app.Do("type startdate yesterday", "tap btnRemarks"));
                 Shows("toast: No any docket registered for today", app.Do("back", "tap todayscomplaint"));
+            }
+        }
+
+        [Fact]
+        public void A_resolve_that_cannot_reach_the_server_keeps_the_form_and_says_so()
+        {
+            using (var app = new App())
+            {
+                app.LoggedIn("junior", "junior@123");
+                app.Do("tap pendingcomplaint", "tap 1001", "tap Editbtn", "type txtstatus Road relaid");
+                app.ServerDown();
+                string failed = app.Do("tap btn_update");
+                On("ZoneAddStatusLessOptionActivity", failed);
+                Shows("tv_errorMessage TextView: *Network error please try again", failed);
+            }
+            using (var app = new App())
+            {
+                app.LoggedIn();
+                app.Do("tap pendingcomplaint", "tap 1001", "tap Editbtn", "tap rbPers", "type tvPer Met at the site", "type txtdesc Pothole filled");
+                app.ServerDown();
+                string failed = app.Do("tap btnAdd");
+                On("zoneAddStatusActivity", failed);
+                Shows("tvError TextView: *Network error please try again", failed);
             }
         }
 

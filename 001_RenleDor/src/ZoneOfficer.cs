@@ -144,8 +144,9 @@ namespace RenleDor
         public List<Dictionary<string, string>> ValidateZoneLogin(config ObjUrl, ref List<Dictionary<string, string>> rows)
         {
             String gmap;
-            gmap = ObjUrl.Url + "?Mode=ValidateZoneLogin&Username=" + EncodeQueryValue(Username) + "&Password=" + EncodeQueryValue(Password);
+            gmap = ObjUrl.Url + "?Mode=ValidateZoneLogin";
             var request = (HttpWebRequest)WebRequest.Create(gmap);
+            WriteForm(request, "Username=" + EncodeQueryValue(Username) + "&Password=" + EncodeQueryValue(Password));
             string result = "";
             using (var response = (HttpWebResponse)request.GetResponse())
             {
@@ -369,8 +370,9 @@ namespace RenleDor
         public int UpdateOfficerPassword(config ObjUrl, string LoginApiKeyid, string password,int flag)
         {
             String gmap;
-            gmap = ObjUrl.Url + "?Mode=UpdateOfficerPassword&LoginApiKeyid=" + EncodeQueryValue(LoginApiKeyid) + "&password=" + EncodeQueryValue(password) + "&flag=" + flag;
+            gmap = ObjUrl.Url + "?Mode=UpdateOfficerPassword&LoginApiKeyid=" + EncodeQueryValue(LoginApiKeyid) + "&flag=" + flag;
             var request = (HttpWebRequest)WebRequest.Create(gmap);
+            WriteForm(request, "password=" + EncodeQueryValue(password));
             string result = "";
             using (var response = (HttpWebResponse)request.GetResponse())
             {
@@ -382,6 +384,20 @@ namespace RenleDor
 
             return k;
 
+        }
+
+        /// <summary>
+        /// Sends the credentials as the form body of a POST, so they stay out of the URL that
+        /// servers, proxies and caches log.
+        /// </summary>
+        private static void WriteForm(HttpWebRequest request, string form)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(form);
+            request.Method = "POST";
+            request.ContentType = "application/x-www-form-urlencoded";
+            request.ContentLength = body.Length;
+            using (Stream stream = request.GetRequestStream())
+                stream.Write(body, 0, body.Length);
         }
 
         private static string EncodeQueryValue(string value)

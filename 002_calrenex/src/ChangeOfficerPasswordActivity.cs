@@ -105,6 +105,7 @@ namespace calrenex
 								this.RunOnUiThread (()=>{
 									pd.Dismiss();
 									btnsave.Clickable=true;													
+									Toast.MakeText(this, "*Network error please try again.", ToastLength.Short).Show();
 								});
 							}
 						};

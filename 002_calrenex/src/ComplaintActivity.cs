@@ -113,7 +113,7 @@ namespace calrenex
 					rowitem2.Id=index+1000;
 					rowitem2.SetGravity(GravityFlags.Center);
 					TextView textItem=new TextView(this);
-					textItem.Id=Convert.ToInt32(pair.Key+2000);					
+					textItem.Id=Convert.ToInt32(pair.Key)+2000;					
 					textItem.SetPadding(5,5, 5, 5);				
 					textItem.SetHeight(20);
 					rowitem2.AddView(textItem);

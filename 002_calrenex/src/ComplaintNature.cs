@@ -93,7 +93,7 @@ namespace calrenex
 					rowitem2.Id=index+1000;
 					rowitem2.SetGravity(GravityFlags.Center);
 					TextView textItem=new TextView(this);
-					textItem.Id=Convert.ToInt32(pair.Key+2000);					
+					textItem.Id=Convert.ToInt32(pair.Key)+2000;					
 					textItem.SetPadding(5,5, 5, 5);				
 					textItem.SetHeight(20);
 					rowitem2.AddView(textItem);
@@ -111,16 +111,17 @@ namespace calrenex
 	
 		/// <summary>
 		/// Starts the next screen on a pool thread and finishes this one. The progress dialog is
-		/// not dismissed and goes with the activity.
+		/// then dismissed on the UI thread.
 		/// </summary>
 		public void SendOnNewActivity(Intent NewActivity)
 		{
-			ProgressDialog.Show(this, "", "Please wait......");
+			ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 			ThreadPool.QueueUserWorkItem(o => {
 				Intent refresh = new Intent(NewActivity);
 				StartActivity(refresh);
 				Finish();
 				RunOnUiThread(() => {
+					dialog.Dismiss();
 					
 				});
 			});

@@ -162,11 +162,17 @@ namespace calrenex
 			tblstatusLayout.Visibility = Android.Views.ViewStates.Gone;
 			tblactionLayout.Visibility = Android.Views.ViewStates.Gone;
 			tblcancelLayout.Visibility = Android.Views.ViewStates.Gone;
-			// Only the empty string is rejected here; non-numeric or oversized input makes
-			// Convert.ToInt32 throw a FormatException or OverflowException.
-			if (docket != "")
+			// A docket that is not a whole number within Int32 range gets the invalid docket
+			// message without a lookup.
+			int DocketNo = 0;
+			if (docket != "" && !int.TryParse(docket, out DocketNo))
 			{
-				objuser.Id = Convert.ToInt32(docket);
+				tblerrorLayout.Visibility = Android.Views.ViewStates.Visible;
+				basicInfo.Text = "*Invalid docket : " + docket;
+			}
+			else if (docket != "")
+			{
+				objuser.Id = DocketNo;
 				string Mobile = "";
 				string ValStatus = "";
 				string ValAction = "";
@@ -232,12 +238,11 @@ namespace calrenex
 		}
 		/// <summary>
 		/// Shows a wait dialog, then starts the target and finishes this activity from a
-		/// thread-pool thread. The dialog is never dismissed here; it goes away with the finished
-		/// activity.
+		/// thread-pool thread, and dismisses the dialog on the UI thread.
 		/// </summary>
 		public void SendOnNewActivity(Intent NewActivity)
 		{
-			ProgressDialog.Show(this, "", "Please wait......");
+			ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 			ThreadPool.QueueUserWorkItem(o =>
 			{
 				// Starts a copy of the passed intent, not the caller's instance.
@@ -247,7 +252,7 @@ namespace calrenex
 
 				RunOnUiThread(() =>
 				{
-
+					dialog.Dismiss();
 				});
 			}
 			);

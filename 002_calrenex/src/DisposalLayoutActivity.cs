@@ -289,7 +289,7 @@ namespace calrenex
 
 		public void SendOnNewActivity(Intent NewActivity)
 		{
-			ProgressDialog.Show(this, "", "Please wait......");
+			ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 			ThreadPool.QueueUserWorkItem(o =>
 			{
 				var newIntent = new Intent(NewActivity); ;
@@ -298,6 +298,7 @@ namespace calrenex
 
 				RunOnUiThread(() =>
 				{
+					dialog.Dismiss();
 
 				});
 			}
@@ -310,7 +311,7 @@ namespace calrenex
 		/// </summary>
 		public void CallpriviousActivity()
 		{
-			ProgressDialog.Show(this, "", "Please wait......");
+			ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 			ThreadPool.QueueUserWorkItem(o =>
 			{
 				if (Convert.ToString(Intent.GetStringExtra("Flag")) == "Pending")
@@ -337,6 +338,7 @@ namespace calrenex
 				this.Finish();
 				RunOnUiThread(() =>
 				{
+					dialog.Dismiss();
 				});
 			});
 		}

@@ -113,6 +113,7 @@ namespace calrenex
                                 // does not return to it.
                                 Intent intent = new Intent(this, typeof(FeedBacksuccessActivity));
                                 StartActivity(intent);
+                                pd.Dismiss();
                                 Finish();
                             });
                         }
@@ -129,11 +130,12 @@ namespace calrenex
                     }
                     catch (System.Exception ex)
                     {
-                        // A failure only hides the spinner. No message is shown, and the button
-                        // can be pressed again.
+                        // A failure hides the spinner and shows a message, and the button can be
+                        // pressed again.
                         RunOnUiThread(() =>
                                {
                                    pd.Dismiss();
+                                   Toast.MakeText(this, "Network Error Please try again", ToastLength.Short).Show();
                                });
                     }
                 })).Start();
@@ -150,7 +152,7 @@ namespace calrenex
         /// </summary>
         public void SendOnNewActivity(Intent NewActivity)
         {
-            ProgressDialog.Show(this, "", "Please wait......");
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(o =>
             {
                 Intent intent = new Intent(NewActivity);
@@ -158,6 +160,7 @@ namespace calrenex
                 Finish();
                 RunOnUiThread(() =>
                 {
+                    dialog.Dismiss();
                 });
             });
         }
@@ -166,8 +169,8 @@ namespace calrenex
         /// </summary>
         public void CallpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
-            ThreadPool.QueueUserWorkItem(o => GotoPrevious(o));
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
+            ThreadPool.QueueUserWorkItem(o => GotoPrevious(o), dialog);
         }
         public override void OnBackPressed()
         {
@@ -180,6 +183,7 @@ namespace calrenex
             Finish();
             RunOnUiThread(() =>
             {
+                ((ProgressDialog)o).Dismiss();
             });
         }
     }

@@ -56,9 +56,9 @@ namespace calrenex
         /// </summary>
         public void CallpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
-            // The spinner is never dismissed here; it goes away when this activity finishes.
-            ThreadPool.QueueUserWorkItem(o => GotoPrevious(o));
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
+            // GotoPrevious dismisses the spinner once this activity finishes.
+            ThreadPool.QueueUserWorkItem(o => GotoPrevious(o), dialog);
         }
         public override void OnBackPressed()
         {
@@ -75,6 +75,7 @@ namespace calrenex
             Finish();
             RunOnUiThread(() =>
             {
+                ((ProgressDialog)o).Dismiss();
             });
         }
     }

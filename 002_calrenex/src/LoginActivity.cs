@@ -119,6 +119,8 @@ namespace calrenex
                     // Both credentials are URL-encoded before being assigned.
                     objzone.Username = HttpUtility.UrlEncode(txtusername.Text);
                     objzone.Password = HttpUtility.UrlEncode(txtpassword.Text);
+                    // A key left from an earlier login in this process must not let this one pass.
+                    GlobalField.LoginApiKeyId = null;
 
                     objzone.ValidateZoneLogin(objconfig, ref lstdata);
                     // Each returned dictionary is scanned key by key. A "-1" key marks a rejected
@@ -148,7 +150,7 @@ namespace calrenex
                             else if (item.Key == "Flag")
                             {
                                 // Flag and AdvanceOption must parse as integers; otherwise the
-                                // catch below only re-enables the button.
+                                // catch below re-enables the button and shows a message.
                                 GlobalField.Flag = Convert.ToInt32(item.Value);
                             }
                             else if (item.Key == "Designation")
@@ -162,12 +164,13 @@ namespace calrenex
                         }
 
                     }
-                    // Success is decided only by a non-empty LoginApiKeyId in GlobalField, not by
-                    // the rejection key above.
+                    // Success is decided only by a non-empty LoginApiKeyId that this reply set, not
+                    // by the rejection key above.
                     if (GlobalField.LoginApiKeyId != null && GlobalField.LoginApiKeyId != "")
                     {
                         this.RunOnUiThread(() =>
                         {
+                            pd.Dismiss();
                             tblerrorLayout.Visibility = ViewStates.Gone;
                             cmdlogin.Clickable = true;
                             Intent intent = new Intent(this, typeof(ZoneOfficerMainLayout));
@@ -178,17 +181,28 @@ namespace calrenex
                         });
                        
                     }
+                    else
+                    {
+                        // A reply without a user id (an empty one too) refuses the login.
+                        this.RunOnUiThread(() =>
+                        {
+                            pd.Dismiss();
+                            txterrormessage.SetText("*Please Enter Valid UserName/Password", TextView.BufferType.Normal);
+                            tblerrorLayout.Visibility = ViewStates.Visible;
+                            cmdlogin.Clickable = true;
+                        });
+                    }
 
 
                 }
                 catch (System.Exception ex)
                 {
-                    // On any exception the spinner is hidden and login re-enabled, with no message
-                    // shown.
+                    // On any exception the spinner is hidden, login re-enabled and a message shown.
                     this.RunOnUiThread(() =>
                     {
                         pd.Dismiss();
                         cmdlogin.Clickable = true;
+                        Toast.MakeText(this, "Network Error Please try again", ToastLength.Short).Show();
                     });
                 }
             }
@@ -197,7 +211,7 @@ namespace calrenex
         //---code for next activity...-----
         public void SendOnNewActivity(Intent NewActivity)
         {
-            ProgressDialog.Show(this, "", "Please wait......");
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(o =>
             {
                 Intent intent = new Intent(NewActivity);
@@ -205,6 +219,7 @@ namespace calrenex
                 Finish();
                 RunOnUiThread(() =>
                 {
+                    dialog.Dismiss();
                 });
             });
         }

@@ -30,7 +30,7 @@ namespace calrenex
 
             ImageView ImgLogo = FindViewById<ImageView>(Resource.Id.imageView1);
             ImgLogo.SetImageResource(Resource.Drawable.logo);
-            GlobalField.SiteUrl = "http://portal.example/";
+            GlobalField.SiteUrl = "https://portal.example/";
             GlobalField.ContactusUrl = "http://contact.example";
             GlobalField.ImageFolderName = "CalreNex";
             GlobalField.NagarNigamName = "Northbridge City Council";
@@ -114,7 +114,7 @@ namespace calrenex
                             StartActivity(intent1);
                             RunOnUiThread(() =>
                             {
-                                
+                                pDialog1.Dismiss();
                             });
                         });
                     };
@@ -131,8 +131,13 @@ namespace calrenex
             {
                 Toast.MakeText(this, "Error in network connection", ToastLength.Short).Show();
                
-                Intent intenterror = new Intent(this, typeof(MainActivity));
-                StartActivity(intenterror);
+                // One more try; if that fails too, the splash stays until the user leaves.
+                if (Intent.GetStringExtra("Retry") == null)
+                {
+                    Intent intenterror = new Intent(this, typeof(MainActivity));
+                    intenterror.PutExtra("Retry", "1");
+                    StartActivity(intenterror);
+                }
             }
         }
 
@@ -149,7 +154,7 @@ namespace calrenex
                
                 RunOnUiThread(() =>
                 {
-
+                    pDialog1.Dismiss();
                 });
             });
         }

@@ -124,8 +124,8 @@ namespace calrenex
         //---user defined method for exiting activity otion---
         public void CallpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
-            ThreadPool.QueueUserWorkItem(o => GotoPrevious(o));
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
+            ThreadPool.QueueUserWorkItem(o => GotoPrevious(o), dialog);
         }
         void GotoPrevious(object o)
         {
@@ -134,6 +134,7 @@ namespace calrenex
             Finish();
             RunOnUiThread(() =>
             {
+                ((ProgressDialog)o).Dismiss();
             });
         }
     }

@@ -47,8 +47,8 @@ namespace calrenex
         /// </summary>
         public void CallpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
-            ThreadPool.QueueUserWorkItem(o => GotoPrevious(o));
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
+            ThreadPool.QueueUserWorkItem(o => GotoPrevious(o), dialog);
         }
         //---override back key action---
         public override void OnBackPressed()
@@ -64,6 +64,7 @@ namespace calrenex
             Finish();
             RunOnUiThread(() =>
             {
+                ((ProgressDialog)o).Dismiss();
             });
         }
     }

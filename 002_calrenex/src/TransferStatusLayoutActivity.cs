@@ -80,7 +80,7 @@ namespace calrenex
 						// are.
 						obj.LoginApiKeyId=System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 						// Throws if the docket is not a whole number, which lands in the catch
-						// below and only dismisses the dialog.
+						// below: it dismisses the dialog and shows a message.
 						obj.Id=Convert.ToInt32(docketNo.ToString());
 						obj.statusescription=System.Web.HttpUtility.UrlEncode(txtdesc.Text.ToString());
 						obj.Username=System.Web.HttpUtility.UrlEncode(GlobalField.Username);
@@ -117,6 +117,7 @@ namespace calrenex
 							RunOnUiThread(() =>
 							{
 								pd.Dismiss();
+								Toast.MakeText(this,"Network Error Please try again",ToastLength.Short).Show();
 							});
 						}
 
@@ -149,12 +150,12 @@ namespace calrenex
 			CallpriviousActivity ();
 		}
 		/// <summary>
-		/// Shows a wait dialog and navigates from a worker thread; the dialog is never dismissed
-		/// because the activity finishes.
+		/// Shows a wait dialog and navigates from a worker thread, which dismisses the dialog as
+		/// the activity finishes.
 		/// </summary>
 		public void CallpriviousActivity()
 		{
-			ProgressDialog dialog = ProgressDialog.Show (this, "",
+			pd = ProgressDialog.Show (this, "",
 				"Please wait......");
 			System.Threading.ThreadPool.QueueUserWorkItem (o => DoWork ());
 		}
@@ -168,6 +169,7 @@ namespace calrenex
 			StartActivity (intent);
 			Finish ();
 			RunOnUiThread(()=>{
+				pd.Dismiss();
 			});
 
 		}

@@ -141,6 +141,7 @@ namespace calrenex
 				StartActivity (intent);
 				Finish ();
 				RunOnUiThread(()=>{
+					dialog.Dismiss ();
 				});
 			});
 		}
@@ -185,6 +186,7 @@ namespace calrenex
 					// logs the complaint.
 					Objuser.InsertMacIdAndMobile(objconfig);
 					FunInsetComplaintLog (1);
+					mDialog.Dismiss ();
 				};
 				RunOnUiThread(() =>
 					{
@@ -222,14 +224,15 @@ namespace calrenex
 							// on the confirmation screen.
 							if (Objuser.Id > 0) {
 
-								// Starts the next activity from the worker thread, leaving the
-								// spinner open because this activity finishes.
+								// Starts the next activity from the worker thread and closes the
+								// spinner as this activity finishes.
 								Intent intent = new Intent (this, typeof(SuccessActivity));
 
 								intent.PutExtra ("Docket", Objuser.Id.ToString ());
 								
 								StartActivity (intent);
 								Finish ();
+								RunOnUiThread(() => pd.Dismiss());
 
 							} else {
 								RunOnUiThread(() =>
@@ -247,6 +250,7 @@ namespace calrenex
 									// On an exception the button is enabled again so the user can
 									// retry.
 									savebutton.Clickable=true;
+									Toast.MakeText(this,"Network Error Please try again",ToastLength.Short).Show();
 								});
 						}
 					})).Start ();	

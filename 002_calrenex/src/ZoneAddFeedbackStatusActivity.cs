@@ -87,6 +87,7 @@ namespace calrenex
 											Intent intent = new Intent (this, typeof(ZoneOfficerSuccessActivity));
 											intent.PutExtra ("status", "FeedBack");
 											StartActivity (intent);
+											pd.Dismiss();
 											Finish ();
 								
 										});
@@ -104,6 +105,7 @@ namespace calrenex
 							RunOnUiThread(() =>
 							{
 								pd.Dismiss();
+								Toast.MakeText(this,"Network Error Please try again",ToastLength.Short).Show();
 							});
 						}
 
@@ -138,7 +140,7 @@ namespace calrenex
 		}
 		public void CallpriviousActivity()
 		{
-			ProgressDialog dialog = ProgressDialog.Show (this, "",
+			pd = ProgressDialog.Show (this, "",
 				"Please wait......");
 			System.Threading.ThreadPool.QueueUserWorkItem (o => DoWork ());
 		}
@@ -152,6 +154,7 @@ namespace calrenex
 			StartActivity (intent);
 			Finish ();
 			RunOnUiThread(()=>{
+				pd.Dismiss();
 			});
 
 		}

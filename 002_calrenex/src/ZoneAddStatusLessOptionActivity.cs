@@ -132,7 +132,6 @@ namespace calrenex
                                 TextView tvErrorview1 = FindViewById<TextView>(Resource.Id.tv_errorMessage);
                                 Button btnsave_op = FindViewById<Button>(Resource.Id.btn_update);
 
-                                btnsave_op.Clickable = true;
                                 // With a photo the order is fixed: upload the image, link the
                                 // returned path to the docket, and only then add the status. If a
                                 // step fails the later ones do not run.
@@ -154,17 +153,17 @@ namespace calrenex
                                         // failure; the status is not added.
                                         if (flgupdate <= 0)
                                         {
-                                            ShowError = (() => { pd.Dismiss(); tblErrorLayout1.Visibility = Android.Views.ViewStates.Visible; tvErrorview1.Text = "*Network error please try again"; });
+                                            ShowError = (() => { pd.Dismiss(); btnsave_op.Clickable = true; tblErrorLayout1.Visibility = Android.Views.ViewStates.Visible; tvErrorview1.Text = "*Network error please try again"; });
                                             this.RunOnUiThread(ShowError);
                                         }
                                         else
                                         {
-                                            // The status call runs inside the UI-thread action, so
-                                            // this network request runs on the main thread.
+                                            // The status call runs on this worker thread; only its
+                                            // result is shown on the UI thread.
+                                            objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
+                                            succss_flg = funaddstatus(objconfig, objofficer);
                                             ShowError = (() =>
                                             {
-                                                objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
-                                                succss_flg = funaddstatus(objconfig, objofficer);
                                                 // An empty result from the status call means
                                                 // failure; any other text counts as success.
                                                 if (succss_flg != "")
@@ -172,10 +171,13 @@ namespace calrenex
                                                     Intent intent = new Intent(this, typeof(ZoneOfficerSuccessActivity));
                                                     intent.PutExtra("status", "Complete");
                                                     this.StartActivity(intent);
+                                                    pd.Dismiss();
+                                                    this.Finish();
                                                 }
                                                 else
                                                 {
                                                     pd.Dismiss();
+                                                    btnsave_op.Clickable = true;
                                                     Toast.MakeText(this, "*Network error please try again", ToastLength.Short).Show();
                                                 }
                                             });
@@ -184,26 +186,28 @@ namespace calrenex
                                     }
                                     else
                                     {
-                                        ShowErrorBoard = (() => { pd.Dismiss(); tblErrorLayout1.Visibility = Android.Views.ViewStates.Visible; tvErrorview1.Text = "*Error in file upload please try again"; });
+                                        ShowErrorBoard = (() => { pd.Dismiss(); btnsave_op.Clickable = true; tblErrorLayout1.Visibility = Android.Views.ViewStates.Visible; tvErrorview1.Text = "*Error in file upload please try again"; });
                                         this.RunOnUiThread(ShowErrorBoard);
                                     }
                                 }
                                 else
                                 {
+                                    objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
+                                    succss_flg = funaddstatus(objconfig, objofficer);
                                     ShowError = (() =>
                                     {
-                                        objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
-                                        succss_flg = funaddstatus(objconfig, objofficer);
                                         if (succss_flg != "")
                                         {
                                             Intent intent = new Intent(this, typeof(ZoneOfficerSuccessActivity));
                                             intent.PutExtra("status", "Complete");
                                             this.StartActivity(intent);
+                                            pd.Dismiss();
                                             this.Finish();
                                         }
                                         else
                                         {
                                             pd.Dismiss();
+                                            btnsave_op.Clickable = true;
                                             Toast.MakeText(this, "*Network error please try again", ToastLength.Short).Show();
                                         }
                                     });
@@ -212,9 +216,9 @@ namespace calrenex
                             }
                             catch (System.Exception)
                             {
-                                // Any exception only closes the spinner and turns the button back
-                                // on, with no message shown.
-                                Action ShowErrorBoard = (() => { pd.Dismiss(); btnsave.Clickable = true; });
+                                // Any exception closes the spinner, turns the button back on and
+                                // shows the error row.
+                                Action ShowErrorBoard = (() => { pd.Dismiss(); btnsave.Clickable = true; tblErrorLayout.Visibility = Android.Views.ViewStates.Visible; tvErrorview.Text = "*Network error please try again"; });
                                 RunOnUiThread(ShowErrorBoard);
                             }
                         }).Start();
@@ -239,6 +243,7 @@ namespace calrenex
 
                 Intent i = new Intent(this, typeof(LoginActivity));
                 StartActivity(i);
+                Finish();
             }
 
             // The photo folder is only created if some app can handle the camera intent; without
@@ -292,11 +297,9 @@ namespace calrenex
             Intent intent = new Intent(MediaStore.ActionImageCapture);
 
             // A GUID file name avoids overwriting earlier photos in the shared folder. The path is
-            // recorded now, before the camera runs, and is cleared by no step, including a
-            // cancelled capture.
+            // recorded only once the camera answers Ok, so a cancelled capture keeps the photo
+            // chosen before it, if any.
             _file = new Java.IO.File(_dir, String.Format("{0}.jpg", System.Guid.NewGuid()));
-            filename = _file.Name;
-            filepath = _file.AbsolutePath;
             // The camera app writes the full image to this file; the returned intent carries no
             // image data.
             intent.PutExtra(MediaStore.ExtraOutput, Android.Net.Uri.FromFile(_file));
@@ -323,6 +326,8 @@ namespace calrenex
                     case 0:
                         if (_file != null)
                         {
+                            filename = _file.Name;
+                            filepath = _file.AbsolutePath;
                             Android.Net.Uri contentUri = Android.Net.Uri.FromFile(_file);
                             mediaScanIntent.SetData(contentUri);
                             // Make it available in the gallery
@@ -352,6 +357,9 @@ namespace calrenex
                         // The gallery Uri is turned into a file path through the media store's
                         // data column, because the upload reads the image from a file path.
                         string selectedImagePath = GetPathToImage(u1);
+                        // A pick that the media store holds no file path for is ignored.
+                        if (selectedImagePath == null)
+                            break;
                         _file = new Java.IO.File(selectedImagePath);
                         filename = _file.Name;
                         filepath = _file.AbsolutePath;
@@ -375,8 +383,7 @@ namespace calrenex
         }
 
         /// <summary>
-        /// Returns null when the query gives no cursor; a cursor with no rows is not checked before
-        /// its first row is read.
+        /// Returns null when the query gives no cursor or a cursor with no rows.
         /// </summary>
         string GetPathToImage(Android.Net.Uri uri)
         {
@@ -384,10 +391,9 @@ namespace calrenex
             string[] projection = { MediaStore.Images.Media.InterfaceConsts.Data };
             using (var cursor = ManagedQuery(uri, projection, null, null, null))
             {
-                if (cursor != null)
+                if (cursor != null && cursor.MoveToFirst())
                 {
                     int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Images.Media.InterfaceConsts.Data);
-                    cursor.MoveToFirst();
                     doc_id = cursor.GetString(columnIndex);
                 }
             }
@@ -397,7 +403,7 @@ namespace calrenex
         public byte[] GetResizedFileByteArray(int width, int height)
         {
             byte[] item;
-            using (var bitmap = BitmapHelpers.LoadAndResizeBitmap(_file.Path, width, height))
+            using (var bitmap = BitmapHelpers.LoadAndResizeBitmap(filepath, width, height))
             {
                 MemoryStream stream = new MemoryStream();
                 // Quality 100 keeps as much detail as JPEG allows; the size is limited by the
@@ -428,7 +434,7 @@ namespace calrenex
         /// </summary>
         public void CallpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 
             ThreadPool.QueueUserWorkItem(d =>
             {
@@ -439,6 +445,7 @@ namespace calrenex
                 this.Finish();
                 RunOnUiThread(() =>
                 {
+                    dialog.Dismiss();
                 });
             });
         }

@@ -201,14 +201,14 @@ namespace calrenex
      
 
         /// <summary>
-        /// The progress dialog is not kept or dismissed here; the activity is finished in the
-        /// worker instead.
+        /// The activity is finished in the worker, and the progress dialog dismissed on the UI
+        /// thread after it.
         /// </summary>
         private void operationbuttonclick(int id)
         {
-            ProgressDialog.Show(this, "", "Please wait......");
-            // The next screen is started from a thread-pool thread; the RunOnUiThread callback is
-            // empty.
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
+            // The next screen is started from a thread-pool thread; the RunOnUiThread callback
+            // dismisses the dialog.
             ThreadPool.QueueUserWorkItem(d =>
                 {
                     Intent FacilityActivity = new Intent(this, typeof(DisposalLayoutActivity));
@@ -220,6 +220,7 @@ namespace calrenex
                     Finish();
                     RunOnUiThread(() =>
                     {
+                        dialog.Dismiss();
                     });
                 });
         }
@@ -239,7 +240,7 @@ namespace calrenex
         /// </summary>
         public void CallpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(d =>
             {
                 Intent ZoneofficerMainMenu = new Intent(this, typeof(ZoneOfficerMainLayout));
@@ -247,6 +248,7 @@ namespace calrenex
                 Finish();
                 RunOnUiThread(() =>
                 {
+                    dialog.Dismiss();
                 });
             });
         }

@@ -106,7 +106,7 @@ namespace calrenex
 
                                     // Convert.ToInt32 throws on non-numeric or overflowing input,
                                     // such as "12a" or "99999999999". On this path the catch
-                                    // dismisses the dialog and the user gets no message.
+                                    // dismisses the dialog and shows the error row.
                                     projobj.Id = Convert.ToInt32(txtdocketno.Text.ToString());
                                     projobj.GetComplaintDetailByDocketNo(configobj, ref comList);
 
@@ -136,8 +136,10 @@ namespace calrenex
                                                 });
                                         }
                                     }
+                                    // The spinner also goes when the detail opens or no entry came back.
+                                    RunOnUiThread(() => { pd.Dismiss(); });
                                 }
-                                catch (Exception) { RunOnUiThread(() => { pd.Dismiss(); btnsend.Clickable = true; }); }
+                                catch (Exception ex) { RunOnUiThread(() => { pd.Dismiss(); btnsend.Clickable = true; tblerrorLayout.Visibility = ViewStates.Visible; txterrormsg.Text = ex is System.Net.WebException ? "*Network error please try again" : "*Invalid Docket"; }); }
 
                             })).Start();
                         }
@@ -155,7 +157,8 @@ namespace calrenex
                     else
                     {
                         // Unlike the send button, this lookup runs on the UI thread, so the screen
-                        // blocks until the server replies. An exception here is not caught.
+                        // blocks until the server replies. A docket that is not a whole number
+                        // gets the error row; a network exception here is not caught.
                         ZoneOfficer projobj = new ZoneOfficer();
                         config configobj = new config();
                         configobj.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
@@ -163,7 +166,14 @@ namespace calrenex
                         projobj.Flag = GlobalField.Flag;
                         projobj.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 
-                        projobj.Id = Convert.ToInt32(txtdocketno.Text.ToString());
+                        int DocketNo;
+                        if (!int.TryParse(txtdocketno.Text.ToString(), out DocketNo))
+                        {
+                            tblerrorLayout.Visibility = ViewStates.Visible;
+                            txterrormsg.Text = "*Invalid Docket";
+                            return;
+                        }
+                        projobj.Id = DocketNo;
                         projobj.GetComplaintDetailByDocketNo(configobj, ref comList);
 
                         foreach (Dictionary<string, string> i in comList)
@@ -218,7 +228,14 @@ namespace calrenex
                         projobj.Flag = GlobalField.Flag;
                         projobj.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 
-                        projobj.Id = Convert.ToInt32(txtdocketno.Text.ToString());
+                        int DocketNo;
+                        if (!int.TryParse(txtdocketno.Text.ToString(), out DocketNo))
+                        {
+                            tblerrorLayout.Visibility = ViewStates.Visible;
+                            txterrormsg.Text = "*Invalid Docket No.";
+                            return;
+                        }
+                        projobj.Id = DocketNo;
                         projobj.GetComplaintDetailByDocketNo(configobj, ref comList);
 
                         foreach (Dictionary<string, string> i in comList)
@@ -286,9 +303,8 @@ namespace calrenex
         /// </summary>
         public void CallpriviousActivity()
         {
-            // The dialog is never kept or dismissed explicitly. It goes away when the activity
-            // finishes.
-            ProgressDialog.Show(this, "", "Please wait......");
+            // The dialog is dismissed on the UI thread once the activity finishes.
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(o =>
             {
                 var intent = new Intent(this, typeof(ZoneOfficerMainLayout));
@@ -296,7 +312,7 @@ namespace calrenex
                 Finish();
                 RunOnUiThread(() =>
                 {
-
+                    dialog.Dismiss();
                 });
             });
         }

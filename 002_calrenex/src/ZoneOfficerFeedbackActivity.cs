@@ -73,13 +73,21 @@ namespace calrenex
 
                 btnSubmit.Click += delegate
                     {
+                        DateTime stDate, enDate;
                         if (startdate.Text == "" || Enddate.Text == "")
                         {
                             tblErrorLayout.Visibility = ViewStates.Visible;
                             tvErrorview.SetText("*Please Select Date", TextView.BufferType.Normal);
                             return;
                         }
-                        else if (Convert.ToDateTime(Enddate.Text) < Convert.ToDateTime(startdate.Text))
+                        else if (!DateTime.TryParse(startdate.Text, out stDate) || !DateTime.TryParse(Enddate.Text, out enDate))
+                        {
+                            // A date typed into the box that does not read as a date.
+                            tblErrorLayout.Visibility = ViewStates.Visible;
+                            tvErrorview.SetText("*Please Select Date", TextView.BufferType.Normal);
+                            return;
+                        }
+                        else if (enDate < stDate)
                         {
                             tblErrorLayout.Visibility = ViewStates.Visible;
                             tvErrorview.SetText("*Enddate Must be Greater StartDate", TextView.BufferType.Normal);
@@ -174,8 +182,8 @@ namespace calrenex
             pd.SetCancelable(false);
             pd.Show();
 
-            // The next screen is started from a background thread. The spinner is only dismissed
-            // if starting it throws, and otherwise it lasts until this activity finishes.
+            // The next screen is started from a background thread, and the spinner dismissed on
+            // the UI thread once this activity finishes.
             new Thread(new ThreadStart(delegate
             {
                 try
@@ -183,6 +191,7 @@ namespace calrenex
                     var intent = new Intent(this, typeof(ZoneOfficerFeedbackListActivity));
                     StartActivity(intent);
                     Finish();
+                    RunOnUiThread(() => { pd.Dismiss(); });
 
                 }
                 catch (Exception) { RunOnUiThread(() => { pd.Dismiss(); }); }
@@ -196,7 +205,7 @@ namespace calrenex
         /// </summary>
         public void callpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(o =>
             {
                 var intent = new Intent(this, typeof(ZoneOfficerMainLayout));
@@ -204,6 +213,7 @@ namespace calrenex
                 Finish();
                 RunOnUiThread(() =>
                 {
+                    dialog.Dismiss();
 
                 });
             });

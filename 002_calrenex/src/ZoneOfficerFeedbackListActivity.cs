@@ -196,13 +196,13 @@ namespace calrenex
        
 
         /// <summary>
-        /// Opens the disposal screen in feedback mode; the dialog shown here is never dismissed by
-        /// this code.
+        /// Opens the disposal screen in feedback mode; the dialog shown here is dismissed once this
+        /// screen finishes.
         /// </summary>
         private void operationbuttonclick(int id)
         {
 
-            ProgressDialog.Show(this, "", "Please wait......");
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(d =>
                 {
                     Intent FacilityActivity = new Intent(this, typeof(DisposalLayoutActivity));
@@ -214,6 +214,7 @@ namespace calrenex
                     Finish();
                     RunOnUiThread(() =>
                     {
+                        dialog.Dismiss();
                     });
                 });
         }
@@ -228,11 +229,11 @@ namespace calrenex
 
         /// <summary>
         /// Starts ZoneOfficerFeedbackActivity from a worker thread and finishes this screen; the UI
-        /// callback is empty.
+        /// callback dismisses the dialog.
         /// </summary>
         public void callpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(d =>
             {
                 Intent ZoneofficerMainMenu = new Intent(this, typeof(ZoneOfficerFeedbackActivity));
@@ -240,6 +241,7 @@ namespace calrenex
                 Finish();
                 RunOnUiThread(() =>
                 {
+                    dialog.Dismiss();
                 });
             });
         }

@@ -93,6 +93,7 @@ namespace calrenex
                 this.Finish();
                 RunOnUiThread(() =>
                 {
+                    pDialog1.Dismiss();
 
                 });
             });

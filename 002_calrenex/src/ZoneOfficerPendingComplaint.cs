@@ -92,9 +92,9 @@ namespace calrenex
                         row.SetBackgroundColor(Android.Graphics.Color.Transparent);
                         Button btndocketview = new Button(this);
                         // The id is the docket text with the counter appended, not a sum: docket
-                        // "123" at Count_Id 4 gives 1234. The key must parse as a whole number
-                        // within Int32 range or Convert throws.
-                        btndocketview.Id = System.Convert.ToInt32(pair.Key + Count_Id);
+                        // "123" at Count_Id 4 gives 1234. The key must parse as a whole number; a
+                        // result past Int32 range wraps instead of throwing.
+                        btndocketview.Id = (int)System.Convert.ToInt64(pair.Key + Count_Id);
                         btndocketview.SetText(Convert.ToString(pair.Key), TextView.BufferType.Normal);
 
                         btndocketview.SetPadding(5, 5, 5, 5);
@@ -123,7 +123,7 @@ namespace calrenex
                         // A blank text view after each button acts as a horizontal spacer, so each
                         // docket takes two cells.
                         TextView tvtview = new TextView(this);
-                        tvtview.Id = System.Convert.ToInt32(pair.Key + (Count_Id + 2));
+                        tvtview.Id = (int)System.Convert.ToInt64(pair.Key + (Count_Id + 2));
                         tvtview.SetText(" ", TextView.BufferType.Normal);
                         tvtview.SetPadding(5, 5, 5, 5);
                         tvtview.TextSize = 15;
@@ -204,6 +204,7 @@ namespace calrenex
             
                 Intent i = new Intent(this, typeof(LoginActivity));
                 StartActivity(i);
+                Finish();
             }
         }
         /// <summary>
@@ -212,9 +213,8 @@ namespace calrenex
         /// </summary>
         void operationbuttonclick(int id)
         {
-            // The dialog is not kept or dismissed; it goes away with the activity when Finish
-            // runs.
-            ProgressDialog.Show(this, "", "Please wait......");
+            // The dialog is dismissed on the UI thread once Finish has run.
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 
             ThreadPool.QueueUserWorkItem(d =>
             {
@@ -225,6 +225,7 @@ namespace calrenex
                 this.Finish();
                 RunOnUiThread(() =>
                 {
+                    dialog.Dismiss();
                 });
             });
         }
@@ -240,7 +241,7 @@ namespace calrenex
         /// </summary>
         public void CallpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 
             ThreadPool.QueueUserWorkItem(d =>
             {
@@ -249,6 +250,7 @@ namespace calrenex
                 this.Finish();
                 RunOnUiThread(() =>
                 {
+                    dialog.Dismiss();
                 });
             });
         }

@@ -73,7 +73,7 @@ namespace calrenex
         /// </summary>
         public void CallpriviousActivity()
         {
-            ProgressDialog.Show(this, "", "Please wait......");
+            ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 
             ThreadPool.QueueUserWorkItem(d =>
             {
@@ -82,6 +82,7 @@ namespace calrenex
                 this.Finish();
                 RunOnUiThread(() =>
                 {
+                    dialog.Dismiss();
                 });
             });
         }

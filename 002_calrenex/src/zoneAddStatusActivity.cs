@@ -239,7 +239,6 @@ namespace calrenex
                                     TableLayout tblErrorLayout1 = FindViewById<TableLayout>(Resource.Id.tblError);
                                     TextView tvErrorview1 = FindViewById<TextView>(Resource.Id.tvError);
                                     Button btnsave1 = FindViewById<Button>(Resource.Id.btnAdd);
-                                    btnsave1.Clickable = true;
                                     // Both fields are filled only after a camera capture or a
                                     // gallery pick. If they are empty, the status is sent without
                                     // a photo.
@@ -269,30 +268,34 @@ namespace calrenex
                                                 RunOnUiThread(() =>
                                                 {
                                                     pd.Dismiss();
+                                                    btnsave1.Clickable = true;
                                                     tblErrorLayout1.Visibility = Android.Views.ViewStates.Visible;
                                                     tvErrorview1.Text = "*Network error please try again";
                                                 });
                                             }
                                             else
                                             {
+                                                objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
+
+
+                                                // The status is sent only after the photo has been
+                                                // linked to the docket, on this thread. An empty
+                                                // result from the server means failure.
+                                                succss_flg = funaddstatus(objconfig, objofficer);
                                                 RunOnUiThread(() =>
                                                 {
-                                                    objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
-
-
-                                                    // The status is sent only after the photo has been
-                                                    // linked to the docket. An empty result from the
-                                                    // server means failure.
-                                                    succss_flg = funaddstatus(objconfig, objofficer);
                                                     if (succss_flg != "")
                                                     {
                                                         Intent nextScreen = new Intent(this, typeof(ZoneOfficerSuccessActivity));
                                                         nextScreen.PutExtra("status", "Complete");
                                                         this.StartActivity(nextScreen);
+                                                        pd.Dismiss();
+                                                        Finish();
                                                     }
                                                     else
                                                     {
                                                         pd.Dismiss();
+                                                        btnsave1.Clickable = true;
                                                         Toast.MakeText(this, "*Network error please try again", ToastLength.Short).Show();
 
                                                     }
@@ -307,6 +310,7 @@ namespace calrenex
                                             RunOnUiThread(() =>
                                             {
                                                 pd.Dismiss();
+                                                btnsave1.Clickable = true;
                                                 tblErrorLayout1.Visibility = Android.Views.ViewStates.Visible;
                                                 tvErrorview1.Text = "*Error in file upload please try again";
                                             });
@@ -318,21 +322,22 @@ namespace calrenex
                                     {
                                         // This is the no-photo path. The status is submitted
                                         // directly and the screen closes when it succeeds.
+                                        objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
+                                        succss_flg = funaddstatus(objconfig, objofficer);
                                         RunOnUiThread(() =>
                                         {
-
-                                            objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
-                                            succss_flg = funaddstatus(objconfig, objofficer);
                                             if (succss_flg != "")
                                             {
                                                 Intent nextScreen = new Intent(this, typeof(ZoneOfficerSuccessActivity));
                                                 nextScreen.PutExtra("status", "Complete");
                                                 this.StartActivity(nextScreen);
+                                                pd.Dismiss();
                                                 Finish();
                                             }
                                             else
                                             {
                                                 pd.Dismiss();
+                                                btnsave1.Clickable = true;
                                                 Toast.MakeText(this, "*Network error please try again", ToastLength.Short).Show();
 
                                             }
@@ -348,6 +353,8 @@ namespace calrenex
                                     {
                                         pd.Dismiss();
                                         btnsave.Clickable = true;
+                                        tblErrorLayout.Visibility = Android.Views.ViewStates.Visible;
+                                        tvErrorview.Text = "*Network error please try again";
                                     });
 
 
@@ -386,6 +393,7 @@ namespace calrenex
 
                 Intent nextScreen = new Intent(this, typeof(LoginActivity));
                 this.StartActivity(nextScreen);
+                Finish();
             }
             
             // The pictures folder is created only when some app on the device can handle the
@@ -535,11 +543,9 @@ namespace calrenex
             Intent intent = new Intent(MediaStore.ActionImageCapture);
 
             // A new GUID name is used for each capture, so earlier shots are never overwritten.
-            // filename and filepath are set before the camera runs, so they stay set even if the
-            // capture is cancelled.
+            // filename and filepath are set only when the camera answers Ok, so a cancelled
+            // capture keeps the photo chosen before it, if any.
             _file = new File(_dir, String.Format("{0}.jpg", Guid.NewGuid()));
-            filename = _file.Name;
-            filepath = _file.AbsolutePath;
             // The camera app writes the full-size image to this file instead of returning it in
             // the result intent.
             intent.PutExtra(MediaStore.ExtraOutput, Android.Net.Uri.FromFile(_file));
@@ -571,6 +577,8 @@ namespace calrenex
 
                         if (_file != null)
                         {
+                            filename = _file.Name;
+                            filepath = _file.AbsolutePath;
                             Uri contentUri = Android.Net.Uri.FromFile(_file);
                             mediaScanIntent.SetData(contentUri);
                             // The media scanner is told about the new file so it shows up in the
@@ -593,6 +601,9 @@ namespace calrenex
                         //********To generate the thumbnail
                         Uri uri = data.Data;
                         string sfilepath = GetPathToImage(uri);
+                        // A pick that the media store holds no file path for is ignored.
+                        if (sfilepath == null)
+                            break;
                         _file = new File(sfilepath);
                         filename = _file.Name;
                         filepath = _file.AbsolutePath;
@@ -612,7 +623,7 @@ namespace calrenex
         }
 
         /// <summary>
-        /// This returns null when the query returns no cursor. Only the first row is read.
+        /// This returns null when the query returns no cursor or no row. Only the first row is read.
         /// </summary>
         private string GetPathToImage(Android.Net.Uri uri)
         {
@@ -620,10 +631,9 @@ namespace calrenex
             string[] projection = { MediaStore.Images.Media.InterfaceConsts.Data };
             using (ICursor cursor = ManagedQuery(uri, projection, null, null, null))
             {
-                if (cursor != null)
+                if (cursor != null && cursor.MoveToFirst())
                 {
                     int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Images.Media.InterfaceConsts.Data);
-                    cursor.MoveToFirst();
                     doc_path = cursor.GetString(columnIndex);
                 }
             }
@@ -632,14 +642,14 @@ namespace calrenex
         }
 
         /// <summary>
-        /// The image is read from _file, so a photo must have been taken or picked first. The JPEG
+        /// The image is read from filepath, so a photo must have been taken or picked first. The JPEG
         /// is encoded at quality 100, so the size reduction comes only from down-sampling.
         /// </summary>
         public byte[] GetResizedFileByteArray(int width, int height)
         {
             //If our bitmap is too big, it will not be able to be shared as an extra on an intent so resize it
             byte[] resizedByte;
-            using (Bitmap resizedFileBMP = BitmapHelpers.LoadAndResizeBitmap(_file.Path, width, height))
+            using (Bitmap resizedFileBMP = BitmapHelpers.LoadAndResizeBitmap(filepath, width, height))
             {
 
                 var stream = new MemoryStream();
@@ -672,7 +682,7 @@ namespace calrenex
         {
             // A wait dialog is shown while the move back to the disposal screen is queued on a
             // pool thread.
-            ProgressDialog.Show(this, "", "Please wait......");
+            pd = ProgressDialog.Show(this, "", "Please wait......");
             
             ThreadPool.QueueUserWorkItem(o => GoTocomposeActivity());
         }
@@ -687,6 +697,7 @@ namespace calrenex
             Finish();
             RunOnUiThread(() =>
             {
+                pd.Dismiss();
             });
         }
     }

@@ -1,7 +1,9 @@
 // Stand-in for the council's web server (the back end), used to run the app here, where the real
 // server cannot be had. It answers the calls the RenleDor client makes (Android/user.ashx,
 // Android/ZoneOfficer.ashx, Android/UploadImageHandler.ashx) from an in-memory store that is
-// loaded from a seed file at start, and writes one log line per request.
+// loaded from a seed file at start, and writes one log line per request. The phone reaches it as
+// its HTTP proxy: a CONNECT to the council's host gets a TLS tunnel with this stand-in's own
+// certificate (made at start, for that host only), which the stand-in phone trusts.
 // It is not the council's server and does nothing beyond what the client calls.
 using System;
 using System.Collections.Generic;
@@ -9,10 +11,15 @@ using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
 using System.Runtime.Serialization.Json;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Web;
 
 namespace BackEnd
@@ -26,8 +33,16 @@ namespace BackEnd
         private readonly object logGate = new object();
         private readonly object runGate = new object();
         private HttpListener listener;
+        private TcpListener front;
+        private int inner;
         private Thread thread;
         private bool stopped;
+
+        /// <summary>The council's host, as GlobalField.SiteUrl names it.</summary>
+        public const string Host = "portal.example";
+
+        /// <summary>This stand-in's certificate for Host; the phone that is to reach it trusts it.</summary>
+        public readonly X509Certificate2 Certificate;
 
         // The store.
         private readonly List<Category> categories;
@@ -43,6 +58,11 @@ namespace BackEnd
             this.port = port;
             this.uploadDir = uploadDir;
             this.log = log ?? TextWriter.Null;
+            var request = new CertificateRequest("CN=" + Host, RSA.Create(2048), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            var names = new SubjectAlternativeNameBuilder();
+            names.AddDnsName(Host);
+            request.CertificateExtensions.Add(names.Build());
+            Certificate = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddYears(1));
 
             var options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
             Seed seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(seedFile), options);
@@ -82,11 +102,19 @@ namespace BackEnd
             {
                 if (listener != null)
                     throw new InvalidOperationException("The server has already been started.");
+                // The requests themselves go to an HttpListener on a free port behind the front.
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                inner = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
                 listener = new HttpListener();
-                listener.Prefixes.Add("http://+:" + port.ToString(CultureInfo.InvariantCulture) + "/");
+                listener.Prefixes.Add("http://+:" + inner.ToString(CultureInfo.InvariantCulture) + "/");
                 listener.Start();
+                front = new TcpListener(IPAddress.Loopback, port);
+                front.Start();
                 thread = new Thread(Serve) { IsBackground = true, Name = "BackEndServer:" + port };
                 thread.Start();
+                new Thread(Accept) { IsBackground = true, Name = "BackEndServer front:" + port }.Start();
             }
         }
 
@@ -101,6 +129,7 @@ namespace BackEnd
                 t = thread;
                 if (listener != null)
                 {
+                    try { front.Stop(); } catch (Exception) { }
                     try { listener.Stop(); } catch (Exception) { }
                     try { listener.Close(); } catch (Exception) { }
                 }
@@ -124,10 +153,75 @@ namespace BackEnd
             string seedFile = Path.Combine(AppContext.BaseDirectory, "seed.json");
 
             var server = new BackEndServer(port, seedFile, uploads, Console.Out);
+            // The certificate goes to the file BACKEND_CA names, for the phone to trust.
+            string caFile = Environment.GetEnvironmentVariable("BACKEND_CA");
+            if (!string.IsNullOrEmpty(caFile))
+                File.WriteAllText(caFile, server.Certificate.ExportCertificatePem());
             server.Start();
-            Console.Out.WriteLine("BackEnd listening on http://+:" + port + "/ seed=" + seedFile + " uploads=" + uploads);
+            Console.Out.WriteLine("BackEnd listening as a proxy on 127.0.0.1:" + port + " seed=" + seedFile + " uploads=" + uploads);
             Console.Out.Flush();
             Thread.Sleep(Timeout.Infinite);
+        }
+
+        /// <summary>Takes the phone's proxy connections.</summary>
+        private void Accept()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try
+                {
+                    client = front.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    if (stopped)
+                        return;
+                    continue;
+                }
+                Task.Run(() => Tunnel(client));
+            }
+        }
+
+        /// <summary>
+        /// A CONNECT to Host opens a TLS tunnel whose requests go on to the listener. Anything else
+        /// is refused: the server answers over HTTPS only.
+        /// </summary>
+        private async Task Tunnel(TcpClient client)
+        {
+            using (client)
+            using (var upstream = new TcpClient())
+            {
+                try
+                {
+                    Stream phone = client.GetStream();
+                    var head = new MemoryStream();
+                    while (head.Length < 4 || Encoding.ASCII.GetString(head.GetBuffer(), (int)head.Length - 4, 4) != "\r\n\r\n")
+                    {
+                        int b = phone.ReadByte();
+                        if (b < 0)
+                            return;
+                        head.WriteByte((byte)b);
+                    }
+                    string line = Encoding.ASCII.GetString(head.ToArray()).Split('\r')[0];
+                    bool known = line.Equals("CONNECT " + Host + ":443 HTTP/1.1", StringComparison.OrdinalIgnoreCase);
+                    byte[] answer = Encoding.ASCII.GetBytes(known ? "HTTP/1.1 200 Connection established\r\n\r\n" : "HTTP/1.1 403 Forbidden\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                    await phone.WriteAsync(answer, 0, answer.Length);
+                    if (!known)
+                    {
+                        Log("refused " + line);
+                        return;
+                    }
+                    var tls = new SslStream(phone);
+                    await tls.AuthenticateAsServerAsync(Certificate);
+                    await upstream.ConnectAsync(IPAddress.Loopback, inner);
+                    Stream server = upstream.GetStream();
+                    await Task.WhenAny(tls.CopyToAsync(server), server.CopyToAsync(tls));
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
 
         private void Serve()
@@ -165,19 +259,29 @@ namespace BackEnd
                 // Each value is decoded once more: the app URL-encodes text before the client
                 // escapes it again.
                 var q = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                NameValueCollection qs = req.QueryString;
-                foreach (string key in qs.AllKeys)
+                void Read(NameValueCollection qs)
                 {
-                    if (key == null)
-                        continue;
-                    string value = HttpUtility.UrlDecode(qs[key] ?? "");
-                    if (string.Equals(key, "Mode", StringComparison.OrdinalIgnoreCase))
+                    foreach (string key in qs.AllKeys)
                     {
-                        mode = value;
-                        continue;
+                        if (key == null)
+                            continue;
+                        string value = HttpUtility.UrlDecode(qs[key] ?? "");
+                        if (string.Equals(key, "Mode", StringComparison.OrdinalIgnoreCase))
+                        {
+                            mode = value;
+                            continue;
+                        }
+                        q[key] = value;
+                        logValues.Append(' ').Append(key).Append('=').Append(value);
                     }
-                    q[key] = value;
-                    logValues.Append(' ').Append(key).Append('=').Append(value);
+                }
+                Read(req.QueryString);
+                // A form body (the credentials) is logged after "(POST)", the URL's values before it.
+                if (req.HasEntityBody && (req.ContentType ?? "").StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
+                {
+                    logValues.Append(" (POST)");
+                    using (var reader = new StreamReader(req.InputStream, Encoding.UTF8))
+                        Read(HttpUtility.ParseQueryString(reader.ReadToEnd()));
                 }
 
                 Reply reply;

@@ -6,8 +6,11 @@ using System.Collections.Generic;
 using System.Diagnostics.Tracing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using Android.App;
@@ -21,6 +24,7 @@ namespace Android.Device
     {
         static readonly Requests requests = new Requests();
         readonly Phone phone;
+        bool crashShown;
 
         public Device(Assembly app, string deviceId, string line1, string storage)
         {
@@ -38,6 +42,28 @@ namespace Android.Device
 
         public bool Closed => phone.Top == null;
 
+        /// <summary>
+        /// Installs a certificate authority on the phone, as its user can: a server whose chain ends
+        /// at it is trusted too, for the host that its certificate names.
+        /// </summary>
+        public static void Trust(X509Certificate2 authority)
+        {
+            ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
+            {
+                if (errors == SslPolicyErrors.None)
+                    return true;
+                if (errors != SslPolicyErrors.RemoteCertificateChainErrors || certificate == null)
+                    return false;
+                using (var own = new X509Chain())
+                {
+                    own.ChainPolicy.TrustMode = X509ChainTrustMode.CustomRootTrust;
+                    own.ChainPolicy.CustomTrustStore.Add(authority);
+                    own.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+                    return own.Build(X509CertificateLoader.LoadCertificate(certificate.GetRawCertData()));
+                }
+            };
+        }
+
         /// <summary>Does one command and gives what it prints: an error line if it cannot be done, then the screen.</summary>
         public string Run(string line)
         {
@@ -46,8 +72,9 @@ namespace Android.Device
             string error = null;
             phone.Invoke(() =>
             {
+                // What the app's handlers throw stops the app; the device's own refusals are errors.
                 try { error = Do(words[0], rest); }
-                catch (Exception e) { error = e.Message; }
+                catch (Exception e) { phone.Fail(e); }
             });
             string screen = Settle();
             return error == null ? screen : "error: " + error + "\n" + screen;
@@ -105,7 +132,9 @@ namespace Android.Device
                 case "date":
                     if (!(dialog is DatePickerDialog picker))
                         return "no date picker open";
-                    picker.Set(DateTime.ParseExact(rest, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+                    if (!DateTime.TryParseExact(rest, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime day))
+                        return "no date " + rest;
+                    picker.Set(day);
                     return null;
                 case "camera":
                 case "gallery":
@@ -178,10 +207,10 @@ namespace Android.Device
         string Screen()
         {
             var text = new StringBuilder();
-            if (phone.Crash != null)
+            if (phone.Crash != null && !crashShown)
             {
                 text.Append("error: the app stopped: " + phone.Crash.GetType().Name + ": " + phone.Crash.Message + "\n");
-                phone.Crash = null;
+                crashShown = true;
             }
             object top = phone.Top;
             if (top == null)
@@ -262,7 +291,8 @@ namespace Android.Device
 
         /// <summary>
         /// Runs the app (the path of its assembly) on this device. Settings: DEVICE_ID, DEVICE_LINE1,
-        /// DEVICE_STORAGE (a fresh folder when unset).
+        /// DEVICE_STORAGE (a fresh folder when unset), DEVICE_CA (a PEM file of a certificate
+        /// authority installed on the phone).
         /// </summary>
         public static int Main(string[] args)
         {
@@ -272,6 +302,9 @@ namespace Android.Device
                 string file = Path.Combine(Path.GetDirectoryName(appPath), name.Name + ".dll");
                 return File.Exists(file) ? context.LoadFromAssemblyPath(file) : null;
             };
+            string authority = System.Environment.GetEnvironmentVariable("DEVICE_CA");
+            if (!string.IsNullOrEmpty(authority))
+                Trust(X509Certificate2.CreateFromPem(File.ReadAllText(authority)));
             string storage = System.Environment.GetEnvironmentVariable("DEVICE_STORAGE");
             if (string.IsNullOrEmpty(storage))
                 storage = Directory.CreateTempSubdirectory("device-").FullName;

@@ -30,6 +30,8 @@ namespace Android.App
         internal Exception Crash;
         internal int Changes;
         readonly Queue<Action> queue = new Queue<Action>();
+        // The device's own work (Invoke), which still runs once the app has stopped.
+        readonly HashSet<Action> deviceWork = new HashSet<Action>();
         readonly Thread uiThread;
         bool running, stopped;
         readonly Dictionary<string, Dictionary<int, string>> names = new Dictionary<string, Dictionary<int, string>>();
@@ -66,6 +68,7 @@ namespace Android.App
             while (true)
             {
                 Action action;
+                bool device;
                 lock (queue)
                 {
                     while (queue.Count == 0 && !stopped)
@@ -73,20 +76,17 @@ namespace Android.App
                     if (stopped)
                         return;
                     action = queue.Dequeue();
+                    device = deviceWork.Remove(action);
                     running = true;
                 }
                 try
                 {
-                    if (Crash == null)
+                    if (Crash == null || device)
                         action();
                 }
                 catch (Exception e)
                 {
-                    // An uncaught exception on the UI thread stops the app, as on a phone.
-                    Crash = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
-                    foreach (Activity a in Stack.OfType<Activity>().ToList())
-                        Remove(a);
-                    Stack.Clear();
+                    Fail(e);
                 }
                 finally
                 {
@@ -97,6 +97,15 @@ namespace Android.App
                     }
                 }
             }
+        }
+
+        /// <summary>An uncaught exception on the UI thread stops the app, as on a phone.</summary>
+        internal void Fail(Exception e)
+        {
+            Crash = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+            foreach (Activity a in Stack.OfType<Activity>().ToList())
+                Remove(a);
+            Stack.Clear();
         }
 
         internal void Post(Action action)
@@ -125,12 +134,15 @@ namespace Android.App
             Exception error = null;
             using (var done = new ManualResetEventSlim())
             {
-                Post(() =>
+                Action work = () =>
                 {
                     try { action(); }
                     catch (Exception e) { error = e; }
                     finally { done.Set(); }
-                });
+                };
+                lock (queue)
+                    deviceWork.Add(work);
+                Post(work);
                 done.Wait();
             }
             if (error != null)
