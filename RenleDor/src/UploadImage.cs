@@ -17,8 +17,7 @@ namespace RenleDor
             /// </summary>
             public string UploadAndroidImage(config ObjUrl, byte[] imgdatabyte)
             {
-                string str = this.UploadImageFile(ObjUrl.Url, imgdatabyte);
-                return str;
+                return this.UploadImageFile(ObjUrl.Url, imgdatabyte);
 
             }
 

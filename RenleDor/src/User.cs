@@ -103,10 +103,7 @@ namespace RenleDor
 
             MemoryStream stream2 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(strResult));
             DataContractJsonSerializer ser2 = new DataContractJsonSerializer(typeof(List<Dictionary<string, string>>));
-            // This empty list is replaced by the ReadObject result on the next line.
-            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-            rows = (List<Dictionary<string, string>>)ser2.ReadObject(stream2);
-            return rows;
+            return (List<Dictionary<string, string>>)ser2.ReadObject(stream2);
 
 
             
@@ -129,9 +126,7 @@ namespace RenleDor
 
             MemoryStream stream2 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(strResult));
             DataContractJsonSerializer ser2 = new DataContractJsonSerializer(typeof(List<Dictionary<string, string>>));
-            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-            rows = (List<Dictionary<string, string>>)ser2.ReadObject(stream2);
-            return rows;
+            return (List<Dictionary<string, string>>)ser2.ReadObject(stream2);
         }
 
         public List<Dictionary<string, string>> GetComplaintAndComplaintNatureName(config ObjUrl, Complaint objComplaint)
@@ -148,9 +143,7 @@ namespace RenleDor
 
             MemoryStream stream2 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(strResult));
             DataContractJsonSerializer ser2 = new DataContractJsonSerializer(typeof(List<Dictionary<string, string>>));
-            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-            rows = (List<Dictionary<string, string>>)ser2.ReadObject(stream2);
-            return rows;
+            return (List<Dictionary<string, string>>)ser2.ReadObject(stream2);
         }
         
         /// <summary>
@@ -230,9 +223,7 @@ namespace RenleDor
 
             MemoryStream stream2 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(strResult));
             DataContractJsonSerializer ser2 = new DataContractJsonSerializer(typeof(List<Dictionary<string, string>>));
-            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-            rows = (List<Dictionary<string, string>>)ser2.ReadObject(stream2);
-            return rows;
+            return (List<Dictionary<string, string>>)ser2.ReadObject(stream2);
         }
 
         /// <summary>
@@ -249,8 +240,7 @@ namespace RenleDor
                 StreamReader sr = new StreamReader(resp.GetResponseStream());
                 strResult = sr.ReadToEnd();
             }
-            string result = strResult;
-            return result;
+            return strResult;
         }
 
         /// <summary>
@@ -268,8 +258,7 @@ namespace RenleDor
                 StreamReader sr = new StreamReader(resp.GetResponseStream());
                 strResult = sr.ReadToEnd();
             }
-            int result = Convert.ToInt32(strResult);
-            return result;
+            return Convert.ToInt32(strResult);
         }
 
         /// <summary>

@@ -143,9 +143,8 @@ namespace RenleDor
 
         public List<Dictionary<string, string>> ValidateZoneLogin(config ObjUrl, ref List<Dictionary<string, string>> rows)
         {
-            String gmap;
-            gmap = ObjUrl.Url + "?Mode=ValidateZoneLogin";
-            var request = (HttpWebRequest)WebRequest.Create(gmap);
+            String url = ObjUrl.Url + "?Mode=ValidateZoneLogin";
+            var request = (HttpWebRequest)WebRequest.Create(url);
             WriteForm(request, "Username=" + EncodeQueryValue(Username) + "&Password=" + EncodeQueryValue(Password));
             string result = "";
             using (var response = (HttpWebResponse)request.GetResponse())
@@ -228,8 +227,7 @@ namespace RenleDor
 
         public string AddComplaintStatusForComplete(config ObjUrl)
         {
-            String gmap;
-            gmap = ObjUrl.Url + "?Mode=AddComplaintStatusForComplete&Flag=" + this.Flag + "&LoginApiKeyId=" + EncodeQueryValue(this.LoginApiKeyId) + "&DocketNo=" + this.Id
+            String url = ObjUrl.Url + "?Mode=AddComplaintStatusForComplete&Flag=" + this.Flag + "&LoginApiKeyId=" + EncodeQueryValue(this.LoginApiKeyId) + "&DocketNo=" + this.Id
             + "&ChangeStatus=" + this.ChangeStatus
                 + "&Designation=" + EncodeQueryValue(this.Designation)
                   + "&statusescription=" + EncodeQueryValue(this.statusescription)
@@ -237,64 +235,53 @@ namespace RenleDor
                     + "&contacttypedesc=" + EncodeQueryValue(this.contacttypedesc)
                     + "&Username=" + EncodeQueryValue(this.Username)
                     + "&IP=" + EncodeQueryValue(this.IP);
-            var request = (HttpWebRequest)WebRequest.Create(gmap);
+            var request = (HttpWebRequest)WebRequest.Create(url);
             string result = "";
             using (var response = (HttpWebResponse)request.GetResponse())
             {
                 StreamReader sr = new StreamReader(response.GetResponseStream());
                 result = sr.ReadToEnd();
             }
-            string k;
-            k = result;
-
-            return k;
+            return result;
         }
 
 
         public string AddComplaintStatusForCompleteLessOption(config ObjUrl)
         {
-            String gmap;
-            gmap = ObjUrl.Url + "?Mode=AddComplaintStatusForCompleteLessOption&Flag=" + this.Flag + "&LoginApiKeyId=" + EncodeQueryValue(this.LoginApiKeyId) + "&DocketNo=" + this.Id
+            String url = ObjUrl.Url + "?Mode=AddComplaintStatusForCompleteLessOption&Flag=" + this.Flag + "&LoginApiKeyId=" + EncodeQueryValue(this.LoginApiKeyId) + "&DocketNo=" + this.Id
             + "&ChangeStatus=" + this.ChangeStatus
                 + "&Designation=" + EncodeQueryValue(this.Designation)
                   + "&statusescription=" + EncodeQueryValue(this.statusescription)
                     + "&Username=" + EncodeQueryValue(this.Username)
                     + "&IP=" + EncodeQueryValue(this.IP);
-            var request = (HttpWebRequest)WebRequest.Create(gmap);
+            var request = (HttpWebRequest)WebRequest.Create(url);
             string result = "";
             using (var response = (HttpWebResponse)request.GetResponse())
             {
                 StreamReader sr = new StreamReader(response.GetResponseStream());
                 result = sr.ReadToEnd();
             }
-            string k;
-            k = result;
-
-            return k;
+            return result;
         }
 
 
 
         public string AddComplaintStatusForTransfer(config ObjUrl)
         {
-            String gmap;
-            gmap = ObjUrl.Url + "?Mode=AddComplaintStatusForTransfer&Flag=" + this.Flag + "&LoginApiKeyId=" + EncodeQueryValue(this.LoginApiKeyId) + "&DocketNo=" + this.Id
+            String url = ObjUrl.Url + "?Mode=AddComplaintStatusForTransfer&Flag=" + this.Flag + "&LoginApiKeyId=" + EncodeQueryValue(this.LoginApiKeyId) + "&DocketNo=" + this.Id
             + "&ChangeStatus=" + this.ChangeStatus
                 + "&Designation=" + EncodeQueryValue(this.Designation)
                   + "&statusescription=" + EncodeQueryValue(this.statusescription)
                     + "&Username=" + EncodeQueryValue(this.Username)
                     + "&IP=" + EncodeQueryValue(this.IP);
-            var request = (HttpWebRequest)WebRequest.Create(gmap);
+            var request = (HttpWebRequest)WebRequest.Create(url);
             string result = "";
             using (var response = (HttpWebResponse)request.GetResponse())
             {
                 StreamReader sr = new StreamReader(response.GetResponseStream());
                 result = sr.ReadToEnd();
             }
-            string k;
-            k = result;
-
-            return k;
+            return result;
 
         }
 
@@ -324,42 +311,34 @@ namespace RenleDor
         public string InsertFeedBack(config ObjUrl,string FeedBackAction)
         {
 
-            String gmap;
-            gmap = ObjUrl.Url + "?Mode=InsertFeedBack&Flag=" + this.Flag + "&LoginApiKeyId=" + EncodeQueryValue(this.LoginApiKeyId) + "&DocketNo=" + this.Id
+            String url = ObjUrl.Url + "?Mode=InsertFeedBack&Flag=" + this.Flag + "&LoginApiKeyId=" + EncodeQueryValue(this.LoginApiKeyId) + "&DocketNo=" + this.Id
             + "&Designation=" + EncodeQueryValue(this.Designation)
                   + "&FeedBackAction=" + EncodeQueryValue(FeedBackAction)
                     + "&Username=" + EncodeQueryValue(this.Username)
                     + "&IP=" + EncodeQueryValue(this.IP);
-            var request = (HttpWebRequest)WebRequest.Create(gmap);
+            var request = (HttpWebRequest)WebRequest.Create(url);
             string result = "";
             using (var response = (HttpWebResponse)request.GetResponse())
             {
                 StreamReader sr = new StreamReader(response.GetResponseStream());
                 result = sr.ReadToEnd();
             }
-            string k;
-            k = result;
-
-            return k;
+            return result;
 
         }
 
         public int UpdateAndroidFileName(config ObjUrl,string FileName)
         {
 
-            String gmap;
-            gmap = ObjUrl.Url + "?Mode=UpdateAndroidFileName&FileName=" + EncodeQueryValue(FileName) + "&DocketNo=" + this.Id;
-            var request = (HttpWebRequest)WebRequest.Create(gmap);
+            String url = ObjUrl.Url + "?Mode=UpdateAndroidFileName&FileName=" + EncodeQueryValue(FileName) + "&DocketNo=" + this.Id;
+            var request = (HttpWebRequest)WebRequest.Create(url);
             string result = "";
             using (var response = (HttpWebResponse)request.GetResponse())
             {
                 StreamReader sr = new StreamReader(response.GetResponseStream());
                 result = sr.ReadToEnd();
             }
-            int k;
-            k = Convert.ToInt32(result);
-
-            return k;
+            return Convert.ToInt32(result);
 
 
 
@@ -369,9 +348,8 @@ namespace RenleDor
 
         public int UpdateOfficerPassword(config ObjUrl, string LoginApiKeyid, string password,int flag)
         {
-            String gmap;
-            gmap = ObjUrl.Url + "?Mode=UpdateOfficerPassword&LoginApiKeyid=" + EncodeQueryValue(LoginApiKeyid) + "&flag=" + flag;
-            var request = (HttpWebRequest)WebRequest.Create(gmap);
+            String url = ObjUrl.Url + "?Mode=UpdateOfficerPassword&LoginApiKeyid=" + EncodeQueryValue(LoginApiKeyid) + "&flag=" + flag;
+            var request = (HttpWebRequest)WebRequest.Create(url);
             WriteForm(request, "password=" + EncodeQueryValue(password));
             string result = "";
             using (var response = (HttpWebResponse)request.GetResponse())
@@ -379,10 +357,7 @@ namespace RenleDor
                 StreamReader sr = new StreamReader(response.GetResponseStream());
                 result = sr.ReadToEnd();
             }
-            int k;
-            k = Convert.ToInt32(result);
-
-            return k;
+            return Convert.ToInt32(result);
 
         }
 
