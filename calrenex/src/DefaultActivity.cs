@@ -44,7 +44,7 @@ namespace calrenex
 				// The button is disabled for the duration of the click and re-enabled on every
 				// path, so a repeated tap cannot submit twice mid-handler.
 				btnsave.Clickable = false;
-				if (txtmobile.Text.ToString() != "")
+				if (txtmobile.Text != "")
 				{
 					int mobilelen = txtmobile.Length();
 					// Only the length is checked, so any 10 characters pass; for example, "98765

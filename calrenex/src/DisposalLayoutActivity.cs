@@ -89,9 +89,8 @@ namespace calrenex
 				objzone_officer.Flag = GlobalField.Flag;
 				// The login key is URL-encoded because it is sent as a request parameter.
 				objzone_officer.LoginApiKeyId = HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
-				// DockectNo must be a numeric string; null becomes 0 through
-				// Convert.ToString(null) == "" and Convert.ToInt32 of that.
-				objzone_officer.Id = Convert.ToInt32((Convert.ToString(DockectNo)));
+				// DockectNo must be a numeric string; Convert.ToInt32 turns null into 0.
+				objzone_officer.Id = Convert.ToInt32(DockectNo);
 				objzone_officer.GetComplaintDetailByDocketNo(obja_config, ref Data);
 				foreach (Dictionary<String, String> Item in Data)
 				{
@@ -242,7 +241,7 @@ namespace calrenex
 					Intent Transfer = new Intent(this, typeof(TransferStatusLayoutActivity));
 					// Handlers pass the docket from the shown text view, so they send whatever the
 					// last "Id" key set, or an empty string if there was none.
-					Transfer.PutExtra("DockectNo", docketnoVal.Text.ToString());
+					Transfer.PutExtra("DockectNo", docketnoVal.Text);
 					Transfer.PutExtra("Flag", Flag.ToString());
 					SendOnNewActivity(Transfer);
 				};
@@ -253,14 +252,14 @@ namespace calrenex
 					if (GlobalField.AdvanceStatusOption == 0)
 					{
 						Intent NewActivity = new Intent(this, typeof(ZoneAddStatusLessOptionActivity));
-						NewActivity.PutExtra("DockectNo", docketnoVal.Text.ToString());
+						NewActivity.PutExtra("DockectNo", docketnoVal.Text);
 						NewActivity.PutExtra("Flag", Flag.ToString());
 						SendOnNewActivity(NewActivity);
 					}
 					else
 					{
 						Intent NewActivity = new Intent(this, typeof(zoneAddStatusActivity));
-						NewActivity.PutExtra("DockectNo", docketnoVal.Text.ToString());
+						NewActivity.PutExtra("DockectNo", docketnoVal.Text);
 						NewActivity.PutExtra("Flag", Flag.ToString());
 						SendOnNewActivity(NewActivity);
 					}
@@ -268,7 +267,7 @@ namespace calrenex
 				submit.Click += delegate
 				{
 					Intent Newactivity = new Intent(this, typeof(ZoneAddFeedbackStatusActivity));
-					Newactivity.PutExtra("DockectNo", docketnoVal.Text.ToString());
+					Newactivity.PutExtra("DockectNo", docketnoVal.Text);
 					Newactivity.PutExtra("Flag", Flag.ToString());
 					SendOnNewActivity(Newactivity);
 				};
@@ -314,18 +313,18 @@ namespace calrenex
 			ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 			ThreadPool.QueueUserWorkItem(o =>
 			{
-				if (Convert.ToString(Intent.GetStringExtra("Flag")) == "Pending")
+				if (Intent.GetStringExtra("Flag") == "Pending")
 				{
 					Intent gotoNewIntent = new Intent(this, typeof(ZoneOfficerPendingComplaint));
 					StartActivity(gotoNewIntent);
 				}
-				else if (Convert.ToString(Intent.GetStringExtra("Flag")) == "Disposal")
+				else if (Intent.GetStringExtra("Flag") == "Disposal")
 				{
 					Intent gotoNewIntent = new Intent(this, typeof(ZoneDisposalActivity));
 					StartActivity(gotoNewIntent);
 
 				}
-				else if (Convert.ToString(Intent.GetStringExtra("Flag")) == "Feedback")
+				else if (Intent.GetStringExtra("Flag") == "Feedback")
 				{
 					Intent gotoNewIntent = new Intent(this, typeof(ZoneOfficerFeedbackListActivity));
 					StartActivity(gotoNewIntent);

@@ -39,7 +39,7 @@ namespace calrenex
         {
             base.OnCreate(bundle);
             SetContentView(Resource.Layout.FeedBackform);
-            ImageView imgLogo = (ImageView)FindViewById<ImageView>(Resource.Id.imgLogo);
+            ImageView imgLogo = FindViewById<ImageView>(Resource.Id.imgLogo);
             imgLogo.SetImageResource(Resource.Drawable.LogoNew);
             TextView txtheader = FindViewById<TextView>(Resource.Id.hidheader);
             txtheader.SetText(GlobalField.NagarNigamName,TextView.BufferType.Normal);

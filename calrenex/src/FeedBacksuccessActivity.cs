@@ -36,7 +36,7 @@ namespace calrenex
         {
             base.OnCreate(bundle);
             SetContentView(Resource.Layout.Success);
-            ImageView imgLogo = (ImageView)FindViewById<ImageView>(Resource.Id.imgLogo);
+            ImageView imgLogo = FindViewById<ImageView>(Resource.Id.imgLogo);
             imgLogo.SetImageResource(Resource.Drawable.LogoNew);
             TextView txtheader = FindViewById<TextView>(Resource.Id.hidheader);
             txtheader.SetText(GlobalField.NagarNigamName,TextView.BufferType.Normal);

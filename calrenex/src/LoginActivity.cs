@@ -26,11 +26,11 @@ namespace calrenex
             
             base.OnCreate(bundle);
             SetContentView(Resource.Layout.LoginPage);
-            ImageView imgLogo = (ImageView)FindViewById<ImageView>(Resource.Id.imgLogo);
+            ImageView imgLogo = FindViewById<ImageView>(Resource.Id.imgLogo);
             imgLogo.SetImageResource(Resource.Drawable.LogoNew);
 
 
-            ImageView cmdHome = (ImageView)FindViewById<ImageView>(Resource.Id.imgHome);
+            ImageView cmdHome = FindViewById<ImageView>(Resource.Id.imgHome);
             cmdHome.SetImageResource(Resource.Drawable.HomeNew);
 
             TextView txtheader = FindViewById<TextView>(Resource.Id.hidheader);

@@ -58,7 +58,7 @@ namespace calrenex
                 User _mobno = new User();
                 RenleDor.config _cofig = new RenleDor.config();
                 _cofig.Url = GlobalField.SiteUrl + "Android/user.ashx";
-                _cofig.MacId = _MacId.ToString();
+                _cofig.MacId = _MacId;
 
                 _mobno.CheckMacId(_cofig);
                 if (_cofig.MacId == "0")

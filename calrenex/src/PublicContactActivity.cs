@@ -22,10 +22,10 @@ namespace calrenex
         {
             base.OnCreate(bundle);
             SetContentView(Resource.Layout.PublicContactform);
-            ImageView imgHome = (ImageView)FindViewById<ImageView>(Resource.Id.imgHome);
+            ImageView imgHome = FindViewById<ImageView>(Resource.Id.imgHome);
             imgHome.SetImageResource(Resource.Drawable.HomeNew);
 
-            ImageView imgLogo = (ImageView)FindViewById<ImageView>(Resource.Id.imgLogo);
+            ImageView imgLogo = FindViewById<ImageView>(Resource.Id.imgLogo);
             imgLogo.SetImageResource(Resource.Drawable.LogoNew);
             TextView txtheader = FindViewById<TextView>(Resource.Id.hidheader);
             txtheader.SetText(GlobalField.NagarNigamName,TextView.BufferType.Normal);

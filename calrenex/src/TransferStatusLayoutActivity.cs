@@ -82,7 +82,7 @@ namespace calrenex
 						// Throws if the docket is not a whole number, which lands in the catch
 						// below: it dismisses the dialog and shows a message.
 						obj.Id=Convert.ToInt32(docketNo.ToString());
-						obj.statusescription=System.Web.HttpUtility.UrlEncode(txtdesc.Text.ToString());
+						obj.statusescription=System.Web.HttpUtility.UrlEncode(txtdesc.Text);
 						obj.Username=System.Web.HttpUtility.UrlEncode(GlobalField.Username);
 						obj.Designation=System.Web.HttpUtility.UrlEncode(GlobalField.Designation);
 						obj.ChangeStatus=1;

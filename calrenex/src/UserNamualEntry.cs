@@ -181,7 +181,7 @@ namespace calrenex
 				SaveMobile.Click+= delegate{
 					objconfig.Url = GlobalField.SiteUrl+"Android/user.ashx";
 					objconfig.MacId= GlobalField.MacId;
-					objconfig.MobileNo= usermobileno.ToString();
+					objconfig.MobileNo= usermobileno;
 					// Choosing save stores the device id with the entered number, then
 					// logs the complaint.
 					Objuser.InsertMacIdAndMobile(objconfig);

@@ -78,7 +78,7 @@ namespace calrenex
 						obj.IP=GlobalField.MacId;
 				// Unlike the transfer screen, the feedback text is passed unencoded as an
 				// argument.
-				String result=obj.InsertFeedBack(objconfig,txtdesc.Text.ToString());
+				String result=obj.InsertFeedBack(objconfig,txtdesc.Text);
 									// An empty reply means failure; anything else opens the
 									// confirmation screen with status "FeedBack".
 									if(result!="")

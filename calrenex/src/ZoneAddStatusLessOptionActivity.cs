@@ -103,10 +103,10 @@ namespace calrenex
                         objofficer.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
                         // The docket extra must be numeric; a missing one becomes "", which
                         // Convert.ToInt32 rejects with an exception.
-                        objofficer.Id = Convert.ToInt32((docketNo ?? "").ToString());
+                        objofficer.Id = Convert.ToInt32(docketNo ?? "");
                         // The note, user name and designation are URL-encoded because they are
                         // sent as request parameters.
-                        objofficer.statusescription = System.Web.HttpUtility.UrlEncode((txtdesc.Text ?? "").ToString());
+                        objofficer.statusescription = System.Web.HttpUtility.UrlEncode(txtdesc.Text);
                         objofficer.Username = System.Web.HttpUtility.UrlEncode(GlobalField.Username);
                         objofficer.Designation = System.Web.HttpUtility.UrlEncode(GlobalField.Designation);
                         objofficer.IP = GlobalField.MacId;
@@ -147,7 +147,7 @@ namespace calrenex
                                     if (img_path != "-1" && img_path != "")
                                     {
                                         objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
-                                        objofficer.Id = Convert.ToInt32((docketNo ?? "").ToString());
+                                        objofficer.Id = Convert.ToInt32(docketNo ?? "");
                                         int flgupdate = objofficer.UpdateAndroidFileName(objconfig, img_path);
                                         // A result of zero or less from linking the file counts as
                                         // failure; the status is not added.
@@ -439,8 +439,8 @@ namespace calrenex
             ThreadPool.QueueUserWorkItem(d =>
             {
                 Intent intent = new Intent(this, typeof(DisposalLayoutActivity));
-                intent.PutExtra("DockectNo", ((Intent.GetStringExtra("DockectNo") ?? "")).ToString());
-                intent.PutExtra("Flag", ((Intent.GetStringExtra("Flag") ?? "")).ToString());
+                intent.PutExtra("DockectNo", Intent.GetStringExtra("DockectNo") ?? "");
+                intent.PutExtra("Flag", Intent.GetStringExtra("Flag") ?? "");
                 StartActivity(intent);
                 this.Finish();
                 RunOnUiThread(() =>

@@ -107,7 +107,7 @@ namespace calrenex
                                     // Convert.ToInt32 throws on non-numeric or overflowing input,
                                     // such as "12a" or "99999999999". On this path the catch
                                     // dismisses the dialog and shows the error row.
-                                    projobj.Id = Convert.ToInt32(txtdocketno.Text.ToString());
+                                    projobj.Id = Convert.ToInt32(txtdocketno.Text);
                                     projobj.GetComplaintDetailByDocketNo(configobj, ref comList);
 
                                     // A key of "-1" marks an invalid docket. The "Id" entry of a
@@ -130,7 +130,7 @@ namespace calrenex
                                                 {
                                                     tblLayouteError.Visibility = ViewStates.Gone;
                                                     var intent = new Intent(this, typeof(DisposalLayoutActivity));
-                                                    intent.PutExtra("DockectNo", txtdocketno.Text.ToString());
+                                                    intent.PutExtra("DockectNo", txtdocketno.Text);
                                                     intent.PutExtra("Flag", "Disposal");
                                                     StartActivity(intent);
                                                 });
@@ -167,7 +167,7 @@ namespace calrenex
                         projobj.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 
                         int DocketNo;
-                        if (!int.TryParse(txtdocketno.Text.ToString(), out DocketNo))
+                        if (!int.TryParse(txtdocketno.Text, out DocketNo))
                         {
                             tblerrorLayout.Visibility = ViewStates.Visible;
                             txterrormsg.Text = "*Invalid Docket";
@@ -191,7 +191,7 @@ namespace calrenex
                                     {
                                         tblerrorLayout.Visibility = ViewStates.Gone;
                                         var intent = new Intent(this, typeof(TransferStatusLayoutActivity));
-                                        intent.PutExtra("DockectNo", txtdocketno.Text.ToString());
+                                        intent.PutExtra("DockectNo", txtdocketno.Text);
                                         intent.PutExtra("Flag", "Disposal");
                                         // This activity stays alive, so going back from the
                                         // transfer screen returns here.
@@ -229,7 +229,7 @@ namespace calrenex
                         projobj.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 
                         int DocketNo;
-                        if (!int.TryParse(txtdocketno.Text.ToString(), out DocketNo))
+                        if (!int.TryParse(txtdocketno.Text, out DocketNo))
                         {
                             tblerrorLayout.Visibility = ViewStates.Visible;
                             txterrormsg.Text = "*Invalid Docket No.";
@@ -253,7 +253,7 @@ namespace calrenex
                                     {
                                         tblerrorLayout.Visibility = ViewStates.Gone;
                                         var intent = new Intent(this, typeof(zoneAddStatusActivity));
-                                        intent.PutExtra("DockectNo", txtdocketno.Text.ToString());
+                                        intent.PutExtra("DockectNo", txtdocketno.Text);
                                         intent.PutExtra("Flag", "Disposal");
                                         StartActivity(intent);
                                         // The lookup screen closes after it hands off, so going

@@ -98,8 +98,8 @@ namespace calrenex
                             tblErrorLayout.Visibility = ViewStates.Gone;
                             // The downstream list screen reads these globals, so they must be set
                             // before it starts.
-                            GlobalField.stdate = startdate.Text.ToString();
-                            GlobalField.endate = Enddate.Text.ToString();
+                            GlobalField.stdate = startdate.Text;
+                            GlobalField.endate = Enddate.Text;
                             FunSendOnnextActivity();
                         }
 

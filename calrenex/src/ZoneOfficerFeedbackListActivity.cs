@@ -138,7 +138,7 @@ namespace calrenex
                                 TableRow RowHeight = new TableRow(this);
                                 RowHeight.Id = maincontrolid + 1000;
                                 TextView HeightTextView = new TextView(this);
-                                HeightTextView.Id = Convert.ToInt32(maincontrolid + 2000);
+                                HeightTextView.Id = maincontrolid + 2000;
                                 HeightTextView.SetPadding(5, 5, 5, 5);
                                 HeightTextView.SetHeight(5);
                                 RowHeight.AddView(HeightTextView);
@@ -155,7 +155,7 @@ namespace calrenex
                     while (maincontrolid < 4)
                     {
                         TextView tablespace = new TextView(this);
-                        tablespace.Id = Convert.ToInt32(maincontrolid);
+                        tablespace.Id = maincontrolid;
                         tablespace.SetPadding(5, 5, 5, 5);
                         tablespace.TextSize = 15;
                         tablespace.SetText("  ", TextView.BufferType.Normal);
@@ -165,7 +165,7 @@ namespace calrenex
                         RowToCreate.AddView(tablespace);
 
                         TextView tablespace1 = new TextView(this);
-                        tablespace1.Id = Convert.ToInt32(maincontrolid + (buttonpostion + 5));
+                        tablespace1.Id = maincontrolid + (buttonpostion + 5);
                         tablespace1.SetText(" ", TextView.BufferType.Normal);
                         tablespace1.SetPadding(5, 5, 5, 5);
                         tablespace1.TextSize = 15;

@@ -95,7 +95,7 @@ namespace calrenex
                         // "123" at Count_Id 4 gives 1234. The key must parse as a whole number; a
                         // result past Int32 range wraps instead of throwing.
                         btndocketview.Id = (int)System.Convert.ToInt64(pair.Key + Count_Id);
-                        btndocketview.SetText(Convert.ToString(pair.Key), TextView.BufferType.Normal);
+                        btndocketview.SetText(pair.Key, TextView.BufferType.Normal);
 
                         btndocketview.SetPadding(5, 5, 5, 5);
                         btndocketview.TextSize = 15;
@@ -145,7 +145,7 @@ namespace calrenex
                             row_.Id = rowData + 1000;
 
                             TextView tvtview_ = new TextView(this);
-                            tvtview_.Id = System.Convert.ToInt32(rowData + 2000);
+                            tvtview_.Id = rowData + 2000;
                             tvtview_.SetPadding(5, 5, 5, 5);
                             tvtview_.SetHeight(5);
                             row_.AddView(tvtview_);
@@ -164,7 +164,7 @@ namespace calrenex
                     for (; rowData < 4; rowData++)
                     {
                         TextView tvtview_ = new TextView(this);
-                        tvtview_.Id = System.Convert.ToInt32(rowData);
+                        tvtview_.Id = rowData;
                         tvtview_.SetPadding(5, 5, 5, 5);
                         tvtview_.TextSize = 15;
                         tvtview_.SetText("  ", TextView.BufferType.Normal);
@@ -175,7 +175,7 @@ namespace calrenex
 
 
                         TextView tvtview = new TextView(this);
-                        tvtview.Id = System.Convert.ToInt32(rowData + (Count_Id + 5));
+                        tvtview.Id = rowData + (Count_Id + 5);
                         tvtview.SetText(" ", TextView.BufferType.Normal);
                         tvtview.SetPadding(5, 5, 5, 5);
                         tvtview.TextSize = 15;

@@ -119,7 +119,7 @@ namespace calrenex
                     int tvFlag = 0;
                     if (radioContactDescone.Checked == true)
                     {
-                        if (ContypeDescone.Text.ToString() == "")
+                        if (ContypeDescone.Text == "")
                         {
                             btnsave.Clickable = true;
                             tvErrorview.SetText("*Please enter mobile No.", TextView.BufferType.Normal);
@@ -134,7 +134,7 @@ namespace calrenex
                             if (ContypeDescone.Length() == 10)
                             {
                                 conTypeId = 1;
-                                conTypeDesc = ContypeDescone.Text.ToString();
+                                conTypeDesc = ContypeDescone.Text;
                                 tblErrorLayout.Visibility = Android.Views.ViewStates.Gone;
 
                             }
@@ -151,7 +151,7 @@ namespace calrenex
                     }
                     else if (radioContactDesctwo.Checked == true)
                     {
-                        if (ContypeDesctwo.Text.ToString() == "")
+                        if (ContypeDesctwo.Text == "")
                         {
                             btnsave.Clickable = true;
                             tvErrorview.SetText("*Please enter when you meet.", TextView.BufferType.Normal);
@@ -162,7 +162,7 @@ namespace calrenex
                         else
                         {
                             conTypeId = 2;
-                            conTypeDesc = ContypeDesctwo.Text.ToString();
+                            conTypeDesc = ContypeDesctwo.Text;
                             tblErrorLayout.Visibility = Android.Views.ViewStates.Gone;
 
 
@@ -171,7 +171,7 @@ namespace calrenex
                     }
                     else if (radioContactDescthree.Checked == true)
                     {
-                        if (ContypeDescthree.Text.ToString() == "")
+                        if (ContypeDescthree.Text == "")
                         {
                             btnsave.Clickable = true;
                             tvErrorview.SetText("*Please enter lettor no.", TextView.BufferType.Normal);
@@ -184,7 +184,7 @@ namespace calrenex
                             // Contact type ids sent to the server: mobile gives 1, in person gives
                             // 2, letter gives 3.
                             conTypeId = 3;
-                            conTypeDesc = ContypeDescthree.Text.ToString();
+                            conTypeDesc = ContypeDescthree.Text;
                             tblErrorLayout.Visibility = Android.Views.ViewStates.Gone;
 
                         }
@@ -212,7 +212,7 @@ namespace calrenex
                             objofficer.Id = Convert.ToInt32(docketNo.ToString());
                             objofficer.contacttypeId = conTypeId;
                             objofficer.contacttypedesc = HttpUtility.UrlEncode(conTypeDesc);
-                            objofficer.statusescription = HttpUtility.UrlEncode(txtdesc.Text.ToString());
+                            objofficer.statusescription = HttpUtility.UrlEncode(txtdesc.Text);
 
                             objofficer.Username = HttpUtility.UrlEncode(GlobalField.Username);
                             objofficer.Designation = HttpUtility.UrlEncode(GlobalField.Designation);
