@@ -41,8 +41,7 @@ namespace calrenex
             // This must be reset, or the second decode would again return only the bounds and no
             // bitmap.
             options.InJustDecodeBounds = false;
-            Bitmap resizedBitmap = BitmapFactory.DecodeFile(fileName, options);
-          return resizedBitmap;
+            return BitmapFactory.DecodeFile(fileName, options);
            
         }
     }

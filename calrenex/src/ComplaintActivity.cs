@@ -28,10 +28,9 @@ namespace calrenex
 			ivCenterLogo.SetImageResource (Resource.Drawable.logolnn);
 			TextView nagarnigam=FindViewById<TextView>(Resource.Id.tvCenterLogoText);
 			nagarnigam.SetText(GlobalField.NagarNigamName,TextView.BufferType.Normal);
-			string CN_Id="";
 			// CN_ID is the category button's id set by ComplaintNature. Convert.ToInt32 turns a
 			// missing extra into 0 and throws on text that is not a number.
-			CN_Id=Intent.GetStringExtra("CN_ID");		
+			string CN_Id=Intent.GetStringExtra("CN_ID");		
 			
 			string userMobileNo = GlobalField.Mobileno;
 			TextView txtcopyright=FindViewById<TextView> (Resource.Id.tvCopyRight);				
@@ -40,14 +39,12 @@ namespace calrenex
 				CallpriviousActivity();
     		};			
 			User clsUser=new User();
-			User objuserDetail = new User();
 			config confi = new config();
 			Complaintnature objuserT = new Complaintnature();
 			confi.Url = GlobalField.SiteUrl + "Android/user.ashx";
 			objuserT.Id = Convert.ToInt32(CN_Id);
 			TextView txtcomptitle=FindViewById<TextView> (Resource.Id.tvcomptitle);	
-			IEnumerable<Dictionary<string, string>> userObjectDetail_s = new List<Dictionary<string,string>>();
-			userObjectDetail_s=clsUser.GetComplaintNatureByComplaintNatureId(confi,objuserT);
+			IEnumerable<Dictionary<string, string>> userObjectDetail_s=clsUser.GetComplaintNatureByComplaintNatureId(confi,objuserT);
 				foreach (Dictionary<string,string> d in userObjectDetail_s)
 					{
 					foreach (KeyValuePair<string,string> pair in d)
@@ -58,8 +55,7 @@ namespace calrenex
 					  txtcomptitle.SetText(txtcomptitle.Text+" "+pair.Value, TextView.BufferType.Normal); 
 					}
 					}
-			IEnumerable<Dictionary<string, string>> userObjectDetail = new List<Dictionary<string,string>>();
-			userObjectDetail=clsUser.GetComplaintByComplaintNatureId(confi,objuserT);
+			IEnumerable<Dictionary<string, string>> userObjectDetail=clsUser.GetComplaintByComplaintNatureId(confi,objuserT);
 			int index = 0;	
 			TableLayout otpNumber = (TableLayout) FindViewById(Resource.Id.tb1); 
 			otpNumber.SetGravity(GravityFlags.Center);
@@ -164,8 +160,7 @@ namespace calrenex
 		public int ConvertDpTopixels(int dp)
 		{
 			// The cast truncates, so a fractional result is rounded down.
-			int pixels = (int)(dp * Resources.DisplayMetrics.Density);
-			return pixels;
+			return (int)(dp * Resources.DisplayMetrics.Density);
 			
 		}
 	}

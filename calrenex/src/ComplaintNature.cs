@@ -36,7 +36,6 @@ namespace calrenex
 				};		
 			User clsUser=new User();
 			config confi = new config();
-			Complaintnature objuserT = new Complaintnature();
 			confi.Url = GlobalField.SiteUrl + "Android/user.ashx";
 			List<Dictionary<string,string>> userObjectDetail = new List<Dictionary<string,string>>();
 			// The list is filled by reference. If it stays empty, only the spacer row is shown.
@@ -138,8 +137,7 @@ namespace calrenex
 		}
 		public int ConvertDpTopixels(int dp)
 		{
-			int pixels = (int)(dp * Resources.DisplayMetrics.Density);
-			return pixels;
+			return (int)(dp * Resources.DisplayMetrics.Density);
 			
 		}
 	}

@@ -23,17 +23,12 @@ namespace calrenex
 			img2.SetImageResource(Resource.Drawable.backicon);
 			Android.Widget.TextView txtnagarname = this.FindViewById<Android.Widget.TextView>(Resource.Id.NagarNigamName);
 			txtnagarname.SetText(GlobalField.NagarNigamName, Android.Widget.TextView.BufferType.Normal);
-			// Number is read here but never used in this method.
-			var Number = GlobalField.Mobileno;
 			img2.Click += delegate
 			{
 				CallpriviousActivity();
 			};
-			Android.Widget.TextView basicInfo = this.FindViewById<Android.Widget.TextView>(Resource.Id.basicInfoId);
-			Android.Widget.TableLayout basicInfolayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.basicInfolayout);
 			Android.Widget.EditText dockect_No = this.FindViewById<Android.Widget.EditText>(Resource.Id.dockect_No);
 			Android.Widget.Button searsearch = this.FindViewById<Android.Widget.Button>(Resource.Id.searsearch);
-			Android.Widget.TextView info = this.FindViewById<Android.Widget.TextView>(Resource.Id.basicInfoId);
 			Android.Widget.Button goback = this.FindViewById<Android.Widget.Button>(Resource.Id.goback);
 			Android.Widget.TableLayout tblerrorLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.errorLayout);
 			Android.Widget.TableLayout tblactionLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.actionLayout);
@@ -46,8 +41,7 @@ namespace calrenex
 			// is a Button, not a layout.
 			tblNewSearchLayout.Click += delegate
 			{
-				var TxtDocketId = dockect_No.Text;
-				funSearchstatus(TxtDocketId);
+				funSearchstatus(dockect_No.Text);
 			};
 			// Resets the screen to its search state: hides every result panel, shows the search
 			// button and clears the docket box.
@@ -65,9 +59,7 @@ namespace calrenex
 			searsearch.Click += delegate
 			{
 				Intent FeedBackpopup = new Intent(this, typeof(FeedBackActivity));
-				var docketField = FindViewById<EditText>(Resource.Id.dockect_No);
-				var TxtDocketId = docketField.Text;
-				FeedBackpopup.PutExtra("docket", TxtDocketId);
+				FeedBackpopup.PutExtra("docket", dockect_No.Text);
 				SendOnNewActivity(FeedBackpopup);
 				
 			};
@@ -144,16 +136,9 @@ namespace calrenex
 		public void funSearchstatus(string docket)
 		{
 			User objuser = new User();
-			User objuser_demo = new User();
 			config objconfig = new config();
-			Complaintnature objcomplaintnature = new Complaintnature();
 			objconfig.Url = GlobalField.SiteUrl + "Android/user.ashx";
 			Android.Widget.TextView basicInfo = this.FindViewById<Android.Widget.TextView>(Resource.Id.basicInfoId);
-			Android.Widget.TableLayout basicInfolayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.basicInfolayout);
-			Android.Widget.EditText dockect_No = this.FindViewById<Android.Widget.EditText>(Resource.Id.dockect_No);
-			Android.Widget.Button searsearch = this.FindViewById<Android.Widget.Button>(Resource.Id.searsearch);
-			Android.Widget.TextView info = this.FindViewById<Android.Widget.TextView>(Resource.Id.basicInfoId);
-			Android.Widget.Button goback = this.FindViewById<Android.Widget.Button>(Resource.Id.goback);
 			Android.Widget.TableLayout tblerrorLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.errorLayout);
 			Android.Widget.TableLayout tblstatusLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.statusLayout);
 			Android.Widget.TableLayout tblactionLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.actionLayout);
@@ -180,8 +165,7 @@ namespace calrenex
 				// the cancel panel when the mobile matches.
 				String userflag = "1";
 				string ActionStatus = "";
-				List<Dictionary<String, String>> ObjData = new List<Dictionary<String, String>>();
-				ObjData = objuser.GetStatus(objconfig);
+				List<Dictionary<String, String>> ObjData = objuser.GetStatus(objconfig);
 				// Each dictionary is one record, and displaystatus runs once per record; values
 				// carry over from earlier records when a later one lacks a key.
 				foreach (Dictionary<String, String> Item in ObjData)
@@ -246,7 +230,7 @@ namespace calrenex
 			ThreadPool.QueueUserWorkItem(o =>
 			{
 				// Starts a copy of the passed intent, not the caller's instance.
-				var newIntent = new Intent(NewActivity); ;
+				var newIntent = new Intent(NewActivity);
 				this.StartActivity(newIntent);
 				this.Finish();
 

@@ -291,7 +291,7 @@ namespace calrenex
 			ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
 			ThreadPool.QueueUserWorkItem(o =>
 			{
-				var newIntent = new Intent(NewActivity); ;
+				var newIntent = new Intent(NewActivity);
 				this.StartActivity(newIntent);
 				this.Finish();
 

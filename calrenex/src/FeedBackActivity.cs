@@ -52,7 +52,6 @@ namespace calrenex
 
             //getting passed info
             string docketNo = Intent.GetStringExtra("docket");
-            string SmsMobileNo = GlobalField.Mobileno;
 
             TextView txtFooter = FindViewById<TextView>(Resource.Id.txtFooter);
             txtFooter.SetText(GlobalField.NagarNigamCopyRightText, TextView.BufferType.Normal);

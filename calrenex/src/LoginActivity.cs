@@ -48,8 +48,6 @@ namespace calrenex
 
             EditText txtusername = FindViewById<EditText>(Resource.Id.txtusrname);
             EditText txtpassword = FindViewById<EditText>(Resource.Id.txtpassword);
-            
-            string SmsMobileNo = GlobalField.Mobileno;
 
             TextView txtFooter = FindViewById<TextView>(Resource.Id.txtFooter);
             txtFooter.SetText(GlobalField.NagarNigamCopyRightText, TextView.BufferType.Normal);

@@ -118,8 +118,7 @@ namespace calrenex
                             });
                         });
                     };
-                    TextView _tvnn = FindViewById<TextView>(Resource.Id.tvfootermessage);
-                    _tvnn.Click += delegate
+                    tvfootermessage.Click += delegate
                     {
                         Intent ToPublicContact = new Intent(this, typeof(PublicContactActivity));
                         SendOnNewActivity(ToPublicContact);

@@ -28,8 +28,6 @@ namespace calrenex
 				var txt_copyright_Name=FindViewById<TextView>(Resource.Id.txt_NagarNigamCopyRight);
 				txt_copyright_Name.SetText(GlobalField.NagarNigamCopyRightText, TextView.BufferType.Normal);
 				String docketNo=Intent.GetStringExtra("DockectNo");
-		
-				String Flag=Intent.GetStringExtra("Flag");
 				var btnsave = FindViewById<Button>(Resource.Id.btn_submit);
 				var txtdesc=FindViewById<EditText>(Resource.Id.txt_description);
 				var txt_docId=FindViewById<TextView>(Resource.Id.txt_DocketNo);
@@ -72,7 +70,6 @@ namespace calrenex
 						ZoneOfficer obj=new ZoneOfficer();
 						config objconfig=new config();
 							objconfig.Url= GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
-						List<Dictionary<string,string>> arrList=new List<Dictionary<string,string>> ();
 					
 						obj.Flag=GlobalField.Flag;
 						// Free-text and session values are URL-encoded because they travel as

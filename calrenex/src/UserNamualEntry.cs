@@ -40,10 +40,8 @@ namespace calrenex
 			ArrayAdapter<String> adapter = new ArrayAdapter<String> (this, Android.Resource.Layout.SimpleSpinnerItem, items);
 			adapter.SetDropDownViewResource (Android.Resource.Layout.SimpleSpinnerDropDownItem);
 			spinner.Adapter = adapter;
-			string CNID="";
-			CNID= Intent.GetStringExtra("Cn_ID");
-			String cmptId="";
-			cmptId=Intent.GetStringExtra("Complaint_ID");
+			string CNID= Intent.GetStringExtra("Cn_ID");
+			String cmptId=Intent.GetStringExtra("Complaint_ID");
 
 
 
@@ -60,9 +58,8 @@ namespace calrenex
 			logoutImageView.Click+= delegate {
 				sendpriviouspage(objcomplaint.ComplaintNatureId,userMobileNo);
 			};
-			List<Dictionary<string,string>> arrList=new List<Dictionary<string,string>> ();
 			// Runs on the UI thread before the form is shown.
-			arrList=Objuser.GetComplaintAndComplaintNatureName(objconfig,objcomplaint);
+			List<Dictionary<string,string>> arrList=Objuser.GetComplaintAndComplaintNatureName(objconfig,objcomplaint);
 			var txtcmpName=FindViewById<TextView>(Resource.Id.cmpName1);
 			var txtcmptname = FindViewById<TextView> (Resource.Id.txt_cmpname);
 			foreach(Dictionary<string,string> element  in arrList)
@@ -87,9 +84,8 @@ namespace calrenex
 				var complainerHouseNo=FindViewById<EditText>(Resource.Id.edittxt_HouseNo);
 				var complainerAddress = FindViewById<EditText> (Resource.Id.edittxt_area);
 				tblerrorLayout = FindViewById<TableLayout> (Resource.Id.tbl_error_layout);
-				Spinner spinner1 = FindViewById<Spinner> (Resource.Id.spinner_title);
 				 txterrormsg = FindViewById<TextView> (Resource.Id.txt_error_msg);
-				String Name = spinner1.SelectedItem.ToString();
+				String Name = spinner.SelectedItem.ToString();
 
 				objconfig.IP = GlobalField.MacId;
 				objconfig.MobileNo= mobileNumber.Text;

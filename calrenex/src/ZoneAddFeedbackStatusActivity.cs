@@ -27,8 +27,6 @@ namespace calrenex
 				var txt_copyright_Name=FindViewById<TextView>(Resource.Id.txt_NagarNigamCopyRight);
 				txt_copyright_Name.SetText(GlobalField.NagarNigamCopyRightText, TextView.BufferType.Normal);
 				String docketNo=Intent.GetStringExtra("DockectNo");
-		
-				String Flag=Intent.GetStringExtra("Flag");
 				var btnsave = FindViewById<Button>(Resource.Id.btn_submit);
 				var txtdesc=FindViewById<EditText>(Resource.Id.txt_description);
 				var txt_docId=FindViewById<TextView>(Resource.Id.txt_DocketNo);
@@ -51,8 +49,7 @@ namespace calrenex
 				
 					if(txtdesc.Text!="")
 					{
-						var Tbl_error_layout=FindViewById<TableLayout>(Resource.Id.tbl_error_layout_AddDes);
-						Tbl_error_layout.Visibility=ViewStates.Gone;
+						tblErrorLayout.Visibility=ViewStates.Gone;
 						// Re-enabled because the non-cancelable progress dialog blocks taps while
 						// the request runs.
 						btnsave.Clickable=true;
@@ -67,7 +64,6 @@ namespace calrenex
 						ZoneOfficer obj=new ZoneOfficer();
 						RenleDor.config objconfig=new RenleDor.config();
 							objconfig.Url= GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
-						System.Collections.Generic.List<System.Collections.Generic.Dictionary<string,string>> arrList=new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string,string>> ();
 					
 						obj.Flag=GlobalField.Flag;
 						obj.LoginApiKeyId=System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);

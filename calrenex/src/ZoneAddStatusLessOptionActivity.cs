@@ -64,7 +64,6 @@ namespace calrenex
                 imgbtnclick.Click += TakeAPicture;
 
                 docketNo = Intent.GetStringExtra("DockectNo");
-                var flag = Intent.GetStringExtra("Flag");
 
                 TableLayout tblErrorLayout = FindViewById<TableLayout>(Resource.Id.tableLayout_Error);
                 TextView tvErrorview = FindViewById<TextView>(Resource.Id.tv_errorMessage);
@@ -98,7 +97,6 @@ namespace calrenex
                         RenleDor.UploadImage obj = new RenleDor.UploadImage();
                         RenleDor.ZoneOfficer objofficer = new RenleDor.ZoneOfficer();
                         objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
-                        List<Dictionary<string, string>> listitems = new List<Dictionary<string, string>>();
                         objofficer.Flag = GlobalField.Flag;
                         objofficer.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
                         // The docket extra must be numeric; a missing one becomes "", which
@@ -255,8 +253,7 @@ namespace calrenex
         }
         public string funaddstatus(RenleDor.config objconfig, RenleDor.ZoneOfficer objofficer)
         {
-            string succss_flg = objofficer.AddComplaintStatusForCompleteLessOption(objconfig);
-            return succss_flg;
+            return objofficer.AddComplaintStatusForCompleteLessOption(objconfig);
         }
 
         private void TakeAPictureFromGallery(object sender, EventArgs eventArgs)

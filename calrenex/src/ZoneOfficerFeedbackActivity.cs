@@ -150,8 +150,7 @@ namespace calrenex
         /// </summary>
         protected override Dialog OnCreateDialog(int id)
         {
-            int chk = id;
-            switch (chk)
+            switch (id)
             {
                 case stDATE_DIALOG_ID:
                     // DatePickerDialog takes a zero-based month, so March (Month 3) is passed as

@@ -59,7 +59,6 @@ namespace calrenex
 
             //**********get all the details of mnewcomplaint
             docketNo = Intent.GetStringExtra("DockectNo");
-            string sflag = Intent.GetStringExtra("Flag");
             TableLayout tblErrorLayout = FindViewById<TableLayout>(Resource.Id.tblError);
             TextView tvErrorview = FindViewById<TextView>(Resource.Id.tvError);
             Button btnsave = FindViewById<Button>(Resource.Id.btnAdd);
@@ -204,7 +203,6 @@ namespace calrenex
                             // The same config object is reused for every request, so its Url is
                             // set again before each call to point at the right handler.
                             objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
-                            List<Dictionary<string, string>> objz = new List<Dictionary<string, string>>();
                             objofficer.Flag = GlobalField.Flag;
                             // Text fields are URL-encoded before they are placed on the officer
                             // object. The IP field is sent as it stands.
@@ -411,8 +409,7 @@ namespace calrenex
         /// </summary>
         public string funaddstatus(RenleDor.config objconfig, RenleDor.ZoneOfficer objofficer)
         {
-            string sFlag = objofficer.AddComplaintStatusForComplete(objconfig);
-            return sFlag;
+            return objofficer.AddComplaintStatusForComplete(objconfig);
         }
 
         /// <summary>
