@@ -70,7 +70,7 @@ namespace calrenex
 			textItemHeader.SetHeight(5);
 			
 			rowitem.AddView(textItemHeader);
-			otpNumber.AddView(rowitem,new TableLayout.LayoutParams(-1,-1));
+			otpNumber.AddView(rowitem,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 
 		    foreach (Dictionary<string,string> d in userObjectDetail)
 				{
@@ -103,7 +103,7 @@ namespace calrenex
 					
 					rowitem1.AddView(complaint);
 					
-					otpNumber.AddView(rowitem1,new TableLayout.LayoutParams(-1,-1));
+					otpNumber.AddView(rowitem1,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 					
 					TableRow rowitem2 = new TableRow(this);
 					rowitem2.Id=index+1000;
@@ -113,7 +113,7 @@ namespace calrenex
 					textItem.SetPadding(5,5, 5, 5);				
 					textItem.SetHeight(20);
 					rowitem2.AddView(textItem);
-					otpNumber.AddView(rowitem2,new TableLayout.LayoutParams(-1,-1));
+					otpNumber.AddView(rowitem2,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 					index++;
 					}
 				}		

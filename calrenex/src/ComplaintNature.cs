@@ -56,7 +56,7 @@ namespace calrenex
 			textItemHeader.SetHeight(5);
 			
 			rowitem.AddView(textItemHeader);
-			otpNumber.AddView(rowitem,new TableLayout.LayoutParams(-1,-1));
+			otpNumber.AddView(rowitem,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 			foreach (Dictionary<string,string> d in userObjectDetail)
 				{
 				  foreach (KeyValuePair<string,string> pair in d)
@@ -86,7 +86,7 @@ namespace calrenex
 					
 					rowitem1.AddView(CN);
 					
-					otpNumber.AddView(rowitem1,new TableLayout.LayoutParams(-1,-1));
+					otpNumber.AddView(rowitem1,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 					
 					TableRow rowitem2 = new TableRow(this);
 					rowitem2.Id=index+1000;
@@ -96,7 +96,7 @@ namespace calrenex
 					textItem.SetPadding(5,5, 5, 5);				
 					textItem.SetHeight(20);
 					rowitem2.AddView(textItem);
-					otpNumber.AddView(rowitem2,new TableLayout.LayoutParams(-1,-1));
+					otpNumber.AddView(rowitem2,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 					index++;
 					}
 				}

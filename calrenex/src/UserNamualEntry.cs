@@ -154,7 +154,7 @@ namespace calrenex
 			if(usermobileno!=mobile)
 			{
 				Dialog mDialog = new Dialog (this);
-				                mDialog.RequestWindowFeature(1);
+				                mDialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
 				                mDialog.SetContentView (Resource.Layout.DialogBoxLayout);
 
                var txtMsg = (TextView)mDialog.FindViewById (Resource.Id.txt_msg);

@@ -311,7 +311,7 @@ namespace calrenex
             {
                 return;
             }
-            Intent mediaScanIntent = new Intent("android.intent.action.MEDIA_SCANNER_SCAN_FILE");
+            Intent mediaScanIntent = new Intent(Intent.ActionMediaScannerScanFile);
             int width = 100;
             int height = 100;
             if (resultCode == Result.Ok)
