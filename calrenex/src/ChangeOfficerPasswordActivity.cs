@@ -69,13 +69,13 @@ namespace calrenex
 							try
 							{
 								TableLayout tablelErrorLayout=FindViewById<TableLayout>(Resource.Id.tblerrorLayout);
-								ZoneOfficer clsUser=new ZoneOfficer();
+								ZoneOfficer objofficer=new ZoneOfficer();
 								config confi = new config();
 								confi.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
 								// The password is URL-encoded before it is sent, so characters
 								// such as & or + reach the handler intact.
 								string Password = HttpUtility.UrlEncode(txtpassword.Text);
-								int status = clsUser.UpdateOfficerPassword(confi, GlobalField.LoginApiKeyId, Password, GlobalField.Flag);
+								int status = objofficer.UpdateOfficerPassword(confi, GlobalField.LoginApiKeyId, Password, GlobalField.Flag);
 								
 								
 								// Any status above zero counts as success; zero or below is

@@ -40,12 +40,12 @@ namespace calrenex
     		};			
 			User clsUser=new User();
 			config confi = new config();
-			Complaintnature objuserT = new Complaintnature();
+			Complaintnature objcomplaintnature = new Complaintnature();
 			confi.Url = GlobalField.SiteUrl + "Android/user.ashx";
-			objuserT.Id = Convert.ToInt32(CN_Id);
+			objcomplaintnature.Id = Convert.ToInt32(CN_Id);
 			TextView txtcomptitle=FindViewById<TextView> (Resource.Id.tvcomptitle);	
-			IEnumerable<Dictionary<string, string>> userObjectDetail_s=clsUser.GetComplaintNatureByComplaintNatureId(confi,objuserT);
-				foreach (Dictionary<string,string> d in userObjectDetail_s)
+			IEnumerable<Dictionary<string, string>> natureTitle=clsUser.GetComplaintNatureByComplaintNatureId(confi,objcomplaintnature);
+				foreach (Dictionary<string,string> d in natureTitle)
 					{
 					foreach (KeyValuePair<string,string> pair in d)
 					{
@@ -55,10 +55,10 @@ namespace calrenex
 					  txtcomptitle.SetText(txtcomptitle.Text+" "+pair.Value, TextView.BufferType.Normal); 
 					}
 					}
-			IEnumerable<Dictionary<string, string>> userObjectDetail=clsUser.GetComplaintByComplaintNatureId(confi,objuserT);
+			IEnumerable<Dictionary<string, string>> complaints=clsUser.GetComplaintByComplaintNatureId(confi,objcomplaintnature);
 			int index = 0;	
-			TableLayout otpNumber = (TableLayout) FindViewById(Resource.Id.tb1); 
-			otpNumber.SetGravity(GravityFlags.Center);
+			TableLayout table = (TableLayout) FindViewById(Resource.Id.tb1); 
+			table.SetGravity(GravityFlags.Center);
 			// Spacer row above the list. It shares id 1000 with the first complaint's spacer row,
 			// since index is 0 for both.
 			TableRow rowitem = new TableRow(this);
@@ -70,9 +70,9 @@ namespace calrenex
 			textItemHeader.SetHeight(5);
 			
 			rowitem.AddView(textItemHeader);
-			otpNumber.AddView(rowitem,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
+			table.AddView(rowitem,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 
-		    foreach (Dictionary<string,string> d in userObjectDetail)
+		    foreach (Dictionary<string,string> d in complaints)
 				{
 				  foreach (KeyValuePair<string,string> pair in d)
 					{
@@ -103,7 +103,7 @@ namespace calrenex
 					
 					rowitem1.AddView(complaint);
 					
-					otpNumber.AddView(rowitem1,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
+					table.AddView(rowitem1,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 					
 					TableRow rowitem2 = new TableRow(this);
 					rowitem2.Id=index+1000;
@@ -113,7 +113,7 @@ namespace calrenex
 					textItem.SetPadding(5,5, 5, 5);				
 					textItem.SetHeight(20);
 					rowitem2.AddView(textItem);
-					otpNumber.AddView(rowitem2,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
+					table.AddView(rowitem2,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 					index++;
 					}
 				}		

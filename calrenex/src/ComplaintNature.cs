@@ -37,13 +37,13 @@ namespace calrenex
 			User clsUser=new User();
 			config confi = new config();
 			confi.Url = GlobalField.SiteUrl + "Android/user.ashx";
-			List<Dictionary<string,string>> userObjectDetail = new List<Dictionary<string,string>>();
+			List<Dictionary<string,string>> natures = new List<Dictionary<string,string>>();
 			// The list is filled by reference. If it stays empty, only the spacer row is shown.
-			clsUser.Getcomplaintnature(confi,ref userObjectDetail);
+			clsUser.Getcomplaintnature(confi,ref natures);
 			int index = 0;	
 			
-			TableLayout otpNumber = (TableLayout) FindViewById(Resource.Id.tb1); 
-			otpNumber.SetGravity(GravityFlags.Center);
+			TableLayout table = (TableLayout) FindViewById(Resource.Id.tb1); 
+			table.SetGravity(GravityFlags.Center);
 			
 			TableRow rowitem = new TableRow(this);
 		    // Spacer row above the buttons. Its id 1000 also goes to the first button's spacer
@@ -56,8 +56,8 @@ namespace calrenex
 			textItemHeader.SetHeight(5);
 			
 			rowitem.AddView(textItemHeader);
-			otpNumber.AddView(rowitem,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
-			foreach (Dictionary<string,string> d in userObjectDetail)
+			table.AddView(rowitem,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
+			foreach (Dictionary<string,string> d in natures)
 				{
 				  foreach (KeyValuePair<string,string> pair in d)
 					{
@@ -86,7 +86,7 @@ namespace calrenex
 					
 					rowitem1.AddView(CN);
 					
-					otpNumber.AddView(rowitem1,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
+					table.AddView(rowitem1,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 					
 					TableRow rowitem2 = new TableRow(this);
 					rowitem2.Id=index+1000;
@@ -96,7 +96,7 @@ namespace calrenex
 					textItem.SetPadding(5,5, 5, 5);				
 					textItem.SetHeight(20);
 					rowitem2.AddView(textItem);
-					otpNumber.AddView(rowitem2,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
+					table.AddView(rowitem2,new TableLayout.LayoutParams(TableRow.LayoutParams.FillParent,TableRow.LayoutParams.FillParent));
 					index++;
 					}
 				}

@@ -17,8 +17,8 @@ namespace calrenex
 			base.OnCreate(bundle);
 
 			SetContentView(Resource.Layout.ComplaintStatus);
-			Android.Widget.ImageView imgpostcomplaint = this.FindViewById<Android.Widget.ImageView>(Resource.Id.imageView);
-			imgpostcomplaint.SetImageResource(Resource.Drawable.nagarimage);
+			Android.Widget.ImageView imgheader = this.FindViewById<Android.Widget.ImageView>(Resource.Id.imageView);
+			imgheader.SetImageResource(Resource.Drawable.nagarimage);
 			Android.Widget.ImageView img2 = this.FindViewById<Android.Widget.ImageView>(Resource.Id.imageView2);
 			img2.SetImageResource(Resource.Drawable.backicon);
 			Android.Widget.TextView txtnagarname = this.FindViewById<Android.Widget.TextView>(Resource.Id.NagarNigamName);
@@ -28,18 +28,17 @@ namespace calrenex
 				CallpriviousActivity();
 			};
 			Android.Widget.EditText dockect_No = this.FindViewById<Android.Widget.EditText>(Resource.Id.dockect_No);
-			Android.Widget.Button searsearch = this.FindViewById<Android.Widget.Button>(Resource.Id.searsearch);
+			Android.Widget.Button btnFeedback = this.FindViewById<Android.Widget.Button>(Resource.Id.searsearch);
 			Android.Widget.Button goback = this.FindViewById<Android.Widget.Button>(Resource.Id.goback);
 			Android.Widget.TableLayout tblerrorLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.errorLayout);
 			Android.Widget.TableLayout tblactionLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.actionLayout);
 			Android.Widget.TableLayout tblcancelLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.cancelLayout);
-			Button tblNewSearchLayout = this.FindViewById<Android.Widget.Button>(Resource.Id.newsearch);
+			Button btnNewSearch = this.FindViewById<Android.Widget.Button>(Resource.Id.newsearch);
 			Android.Widget.TableLayout tblstatusLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.statusLayout);
 			Android.Widget.TextView txtcopyright = this.FindViewById<Android.Widget.TextView>(Resource.Id.copyrighttext2);
 			txtcopyright.SetText(GlobalField.NagarNigamCopyRightText, Android.Widget.TextView.BufferType.Normal);
-			// The "newsearch" button runs the lookup; despite its tbl prefix, tblNewSearchLayout
-			// is a Button, not a layout.
-			tblNewSearchLayout.Click += delegate
+			// The "newsearch" button runs the lookup.
+			btnNewSearch.Click += delegate
 			{
 				funSearchstatus(dockect_No.Text);
 			};
@@ -50,13 +49,13 @@ namespace calrenex
 				tblerrorLayout.Visibility = Android.Views.ViewStates.Gone;
 				tblstatusLayout.Visibility = Android.Views.ViewStates.Gone;
 				tblactionLayout.Visibility = Android.Views.ViewStates.Gone;
-				tblNewSearchLayout.Visibility = Android.Views.ViewStates.Visible;
+				btnNewSearch.Visibility = Android.Views.ViewStates.Visible;
 				tblcancelLayout.Visibility = Android.Views.ViewStates.Gone;
 				dockect_No.Text = "";
 			};
 			// The feedback button hands the current docket text to FeedBackActivity under the
 			// "docket" extra, even when the box is empty.
-			searsearch.Click += delegate
+			btnFeedback.Click += delegate
 			{
 				Intent FeedBackpopup = new Intent(this, typeof(FeedBackActivity));
 				FeedBackpopup.PutExtra("docket", dockect_No.Text);
@@ -79,7 +78,7 @@ namespace calrenex
 			Android.Widget.TableLayout tblcancelLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.cancelLayout);
 			Android.Widget.TextView txtstatus = this.FindViewById<Android.Widget.TextView>(Resource.Id.Statusback);
 			Android.Widget.TextView txtactionstatus = this.FindViewById<Android.Widget.TextView>(Resource.Id.ActionId);
-			Android.Widget.Button tblNewSearchLayout = this.FindViewById<Android.Widget.Button>(Resource.Id.newsearch);
+			Android.Widget.Button btnNewSearch = this.FindViewById<Android.Widget.Button>(Resource.Id.newsearch);
 			txtstatus.SetText(Valstatus, Android.Widget.TextView.BufferType.Normal);
 			Android.Graphics.Typeface myfont = Android.Graphics.Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "Font/MANGAL.TTF");
 			txtactionstatus.SetTypeface(myfont, Android.Graphics.TypefaceStyle.Normal);
@@ -91,14 +90,14 @@ namespace calrenex
 				if (MobileNumber==UserNo && useradminflag=="1")
 				{
 			
-					tblNewSearchLayout.Visibility = ViewStates.Gone;
+					btnNewSearch.Visibility = ViewStates.Gone;
 					tblcancelLayout.Visibility =ViewStates.Visible;
-					tblNewSearchLayout.Visibility = ViewStates.Gone;
+					btnNewSearch.Visibility = ViewStates.Gone;
 				}
 				else
 				{
 					tblcancelLayout.Visibility = ViewStates.Gone;
-					tblNewSearchLayout.Visibility = ViewStates.Visible;
+					btnNewSearch.Visibility = ViewStates.Visible;
 					tblstatusLayout.Visibility = ViewStates.Gone;
 					tblactionLayout.Visibility = ViewStates.Gone;
 					tblerrorLayout.Visibility = ViewStates.Visible;
@@ -143,7 +142,7 @@ namespace calrenex
 			Android.Widget.TableLayout tblstatusLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.statusLayout);
 			Android.Widget.TableLayout tblactionLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.actionLayout);
 			Android.Widget.TableLayout tblcancelLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.cancelLayout);
-			Button tblNewSearchLayout = this.FindViewById<Android.Widget.Button>(Resource.Id.newsearch);
+			Button btnNewSearch = this.FindViewById<Android.Widget.Button>(Resource.Id.newsearch);
 			tblstatusLayout.Visibility = Android.Views.ViewStates.Gone;
 			tblactionLayout.Visibility = Android.Views.ViewStates.Gone;
 			tblcancelLayout.Visibility = Android.Views.ViewStates.Gone;
@@ -182,7 +181,7 @@ namespace calrenex
 							tblstatusLayout.Visibility = Android.Views.ViewStates.Gone;
 							tblactionLayout.Visibility = Android.Views.ViewStates.Gone;
 							tblcancelLayout.Visibility = Android.Views.ViewStates.Gone;
-							tblNewSearchLayout.Visibility = Android.Views.ViewStates.Visible;
+							btnNewSearch.Visibility = Android.Views.ViewStates.Visible;
 						}
 						else if (compitem.Key == "Complete")
 						{

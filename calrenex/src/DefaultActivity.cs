@@ -16,8 +16,8 @@ namespace calrenex
 			base.OnCreate(bundle);
 
 			SetContentView(Resource.Layout.DefaultMac);
-			Android.Widget.ImageView imgpostcomplaint = this.FindViewById<Android.Widget.ImageView>(Resource.Id.imageView);
-			imgpostcomplaint.SetImageResource(Resource.Drawable.nagarimage);
+			Android.Widget.ImageView imgheader = this.FindViewById<Android.Widget.ImageView>(Resource.Id.imageView);
+			imgheader.SetImageResource(Resource.Drawable.nagarimage);
 			Android.Widget.TextView txtnagarname = this.FindViewById<Android.Widget.TextView>(Resource.Id.NagarNigamName);
 			txtnagarname.SetText(GlobalField.NagarNigamName, Android.Widget.TextView.BufferType.Normal);
 			var MacId = Intent.GetStringExtra("MacId");

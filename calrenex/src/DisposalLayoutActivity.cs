@@ -24,14 +24,14 @@ namespace calrenex
 			{
 
 				SetContentView(Resource.Layout.DisposalLayout);
-				ImageView imgpostcomplaint = this.FindViewById<ImageView>(Resource.Id.imageView);
-				imgpostcomplaint.SetImageResource(Resource.Drawable.nagarimage);
+				ImageView imgheader = this.FindViewById<ImageView>(Resource.Id.imageView);
+				imgheader.SetImageResource(Resource.Drawable.nagarimage);
 				ImageView backArrow = this.FindViewById<ImageView>(Resource.Id.imageView2);
 				backArrow.SetImageResource(Resource.Drawable.backicon);
 				TextView txtnagarname = this.FindViewById<TextView>(Resource.Id.NagarNigamName);
 				txtnagarname.SetText(GlobalField.NagarNigamName, TextView.BufferType.Normal);
-				Button Savecompalint = this.FindViewById<Button>(Resource.Id.Addbtn);
-				Button Editcomplaint = this.FindViewById<Button>(Resource.Id.Editbtn);
+				Button btnTransfer = this.FindViewById<Button>(Resource.Id.Addbtn);
+				Button btnResolve = this.FindViewById<Button>(Resource.Id.Editbtn);
 				// "Flag" records which list opened this screen; the back navigation and the
 				// Feedback branch depend on it. The button handlers call Flag.ToString(), which
 				// throws if the extra is absent.
@@ -57,7 +57,7 @@ namespace calrenex
 				TableLayout tblupdateLayout = this.FindViewById<TableLayout>(Resource.Id.StatusManualLayout);
 				Android.Widget.TableLayout tblstatusLayout = this.FindViewById<Android.Widget.TableLayout>(Resource.Id.status);
 				tblstatusLayout.Visibility = ViewStates.Gone;
-				Button submit = this.FindViewById<Button>(Resource.Id.searsearch);
+				Button btnFeedback = this.FindViewById<Button>(Resource.Id.searsearch);
 
 				TableLayout tblerror = this.FindViewById<TableLayout>(Resource.Id.t1);
 				TableLayout tblerrorLayout = this.FindViewById<TableLayout>(Resource.Id.tblerrorLayout);
@@ -83,15 +83,15 @@ namespace calrenex
 				};
 
 				ZoneOfficer objzone_officer = new ZoneOfficer();
-				config obja_config = new config();
-				obja_config.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
+				config objconfig = new config();
+				objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
 				List<Dictionary<String, String>> Data = new List<Dictionary<String, String>>();
 				objzone_officer.Flag = GlobalField.Flag;
 				// The login key is URL-encoded because it is sent as a request parameter.
 				objzone_officer.LoginApiKeyId = HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 				// DockectNo must be a numeric string; Convert.ToInt32 turns null into 0.
 				objzone_officer.Id = Convert.ToInt32(DockectNo);
-				objzone_officer.GetComplaintDetailByDocketNo(obja_config, ref Data);
+				objzone_officer.GetComplaintDetailByDocketNo(objconfig, ref Data);
 				foreach (Dictionary<String, String> Item in Data)
 				{
 					foreach (KeyValuePair<String, String> compitem in Item)
@@ -236,7 +236,7 @@ namespace calrenex
 					}
 
 				}
-				Savecompalint.Click += delegate
+				btnTransfer.Click += delegate
 				{
 					Intent Transfer = new Intent(this, typeof(TransferStatusLayoutActivity));
 					// Handlers pass the docket from the shown text view, so they send whatever the
@@ -245,7 +245,7 @@ namespace calrenex
 					Transfer.PutExtra("Flag", Flag.ToString());
 					SendOnNewActivity(Transfer);
 				};
-				Editcomplaint.Click += delegate
+				btnResolve.Click += delegate
 				{
 					// AdvanceStatusOption 0 picks the reduced-option status screen; any other
 					// value picks the full one.
@@ -264,7 +264,7 @@ namespace calrenex
 						SendOnNewActivity(NewActivity);
 					}
 				};
-				submit.Click += delegate
+				btnFeedback.Click += delegate
 				{
 					Intent Newactivity = new Intent(this, typeof(ZoneAddFeedbackStatusActivity));
 					Newactivity.PutExtra("DockectNo", docketnoVal.Text);

@@ -38,7 +38,7 @@ namespace calrenex
 
             Button cmdlogin = FindViewById<Button>(Resource.Id.btnEnter);
            
-            Button cmdFeedback = FindViewById<Button>(Resource.Id.btncmplntsts);
+            Button cmdReset = FindViewById<Button>(Resource.Id.btncmplntsts);
 
            
             
@@ -60,7 +60,7 @@ namespace calrenex
 
             // This button resets the form: it clears both fields, hides the error row and
             // re-enables login.
-            cmdFeedback.Click += (sender, e) =>
+            cmdReset.Click += (sender, e) =>
             {
                 txtusername.SetText("", TextView.BufferType.Normal);
                 txtpassword.SetText("", TextView.BufferType.Normal);
@@ -85,9 +85,9 @@ namespace calrenex
                     pd.SetCancelable(false);
                     pd.SetProgressStyle(ProgressDialogStyle.Spinner);
                     pd.Show();
-                    // LoginCharge captures the views from OnCreate, so it must stay a local
+                    // ValidateLogin captures the views from OnCreate, so it must stay a local
                     // function declared inside it.
-                    new Thread(new ThreadStart(LoginCharge)).Start();
+                    new Thread(new ThreadStart(ValidateLogin)).Start();
                     
                 }
                 else if (txtusername.Text == "" || txtpassword.Text == "")
@@ -105,7 +105,7 @@ namespace calrenex
             };
             // Runs on a worker thread. It sends the credentials to ZoneOfficer.ashx and copies the
             // reply into GlobalField.
-            void LoginCharge()
+            void ValidateLogin()
             {
                 try
                 {

@@ -43,25 +43,25 @@ namespace calrenex
             tvfootermessage.SetText(GlobalField.NagarNigamCopyRightText, TextView.BufferType.Normal);
             try
             {
-                TelephonyManager _macid1 = (TelephonyManager)GetSystemService(Android.Content.Context.TelephonyService);
-                if (_macid1 != null)
+                TelephonyManager _telephony = (TelephonyManager)GetSystemService(Android.Content.Context.TelephonyService);
+                if (_telephony != null)
                 {
-                    if (!String.IsNullOrEmpty(_macid1.DeviceId))
+                    if (!String.IsNullOrEmpty(_telephony.DeviceId))
                     {
-                        _MacId = _macid1.DeviceId;
+                        _MacId = _telephony.DeviceId;
                     }
-                    if (!string.IsNullOrEmpty(_macid1.Line1Number))
+                    if (!string.IsNullOrEmpty(_telephony.Line1Number))
                     {
-                        _Tnumber1 = _macid1.Line1Number;
+                        _Tnumber1 = _telephony.Line1Number;
                     }
                 }
-                User _mobno = new User();
-                RenleDor.config _cofig = new RenleDor.config();
-                _cofig.Url = GlobalField.SiteUrl + "Android/user.ashx";
-                _cofig.MacId = _MacId;
+                User _user = new User();
+                RenleDor.config _config = new RenleDor.config();
+                _config.Url = GlobalField.SiteUrl + "Android/user.ashx";
+                _config.MacId = _MacId;
 
-                _mobno.CheckMacId(_cofig);
-                if (_cofig.MacId == "0")
+                _user.CheckMacId(_config);
+                if (_config.MacId == "0")
                 {
                     Intent ToDefaultActivity1 = new Intent(this, typeof(DefaultActivity));
                     ToDefaultActivity1.PutExtra("MacId",_MacId);
@@ -71,7 +71,7 @@ namespace calrenex
                 else
                 {
                     Button BtntoComplaint = FindViewById<Button>(Resource.Id.Complaint);
-                    GlobalField.Mobileno=_cofig.MacId;
+                    GlobalField.Mobileno=_config.MacId;
                     GlobalField.MacId=_MacId;
                     
                     BtntoComplaint.Click += delegate
@@ -146,9 +146,9 @@ namespace calrenex
             ThreadPool.QueueUserWorkItem(o =>
             {
 
-                Intent ToComplaint = new Intent(NewActivity);
-                ToComplaint.PutExtra("UserMobileNo", GlobalField.Mobileno);
-                StartActivity(ToComplaint);
+                Intent intent = new Intent(NewActivity);
+                intent.PutExtra("UserMobileNo", GlobalField.Mobileno);
+                StartActivity(intent);
                 this.Finish();
                
                 RunOnUiThread(() =>
@@ -164,12 +164,12 @@ namespace calrenex
             dialog1.RequestWindowFeature((int)WindowFeatures.NoTitle);
             dialog1.SetContentView(Resource.Layout.TitlebarLayout);
             Button btncancel = (Button)dialog1.FindViewById(Resource.Id.btncancel);
-            Button btnlogin = (Button)dialog1.FindViewById(Resource.Id.btnlogin);
+            Button btnexit = (Button)dialog1.FindViewById(Resource.Id.btnlogin);
             btncancel.Click += (s, e) =>
             {
                 dialog1.Dismiss();
             };
-            btnlogin.Click += (s, e) =>
+            btnexit.Click += (s, e) =>
             {
                 this.Finish();
                 Android.OS.Process.KillProcess(Android.OS.Process.MyPid());

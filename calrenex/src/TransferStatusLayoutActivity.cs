@@ -67,28 +67,28 @@ namespace calrenex
 						pd.Show ();
 						(new System.Threading.Thread(delegate(){
 						try{
-						ZoneOfficer obj=new ZoneOfficer();
+						ZoneOfficer objofficer=new ZoneOfficer();
 						config objconfig=new config();
 							objconfig.Url= GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
 					
-						obj.Flag=GlobalField.Flag;
+						objofficer.Flag=GlobalField.Flag;
 						// Free-text and session values are URL-encoded because they travel as
 						// request parameters; the numeric docket and the MAC id are sent as they
 						// are.
-						obj.LoginApiKeyId=System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
+						objofficer.LoginApiKeyId=System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 						// Throws if the docket is not a whole number, which lands in the catch
 						// below: it dismisses the dialog and shows a message.
-						obj.Id=Convert.ToInt32(docketNo.ToString());
-						obj.statusescription=System.Web.HttpUtility.UrlEncode(txtdesc.Text);
-						obj.Username=System.Web.HttpUtility.UrlEncode(GlobalField.Username);
-						obj.Designation=System.Web.HttpUtility.UrlEncode(GlobalField.Designation);
-						obj.ChangeStatus=1;
-						obj.IP=GlobalField.MacId;
+						objofficer.Id=Convert.ToInt32(docketNo.ToString());
+						objofficer.statusescription=System.Web.HttpUtility.UrlEncode(txtdesc.Text);
+						objofficer.Username=System.Web.HttpUtility.UrlEncode(GlobalField.Username);
+						objofficer.Designation=System.Web.HttpUtility.UrlEncode(GlobalField.Designation);
+						objofficer.ChangeStatus=1;
+						objofficer.IP=GlobalField.MacId;
 				
-						String resut=obj.AddComplaintStatusForTransfer(objconfig);
+						String result=objofficer.AddComplaintStatusForTransfer(objconfig);
 									// The service signals failure with an empty string; any other
 									// reply counts as success.
-									if(resut!="")
+									if(result!="")
 									{
 										RunOnUiThread(() => {
 											// Success leaves the spinner open because this
@@ -154,9 +154,9 @@ namespace calrenex
 		{
 			pd = ProgressDialog.Show (this, "",
 				"Please wait......");
-			System.Threading.ThreadPool.QueueUserWorkItem (o => DoWork ());
+			System.Threading.ThreadPool.QueueUserWorkItem (o => GotoPrevious ());
 		}
-		private void DoWork ()
+		private void GotoPrevious ()
 		{
 			Intent intent = new Intent (this, typeof(DisposalLayoutActivity));
 			// Passes the same docket and flag back so the previous screen reopens the same

@@ -61,20 +61,20 @@ namespace calrenex
 						pd.Show ();
 						(new System.Threading.Thread(delegate(){
 						try{
-						ZoneOfficer obj=new ZoneOfficer();
+						ZoneOfficer objofficer=new ZoneOfficer();
 						RenleDor.config objconfig=new RenleDor.config();
 							objconfig.Url= GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
 					
-						obj.Flag=GlobalField.Flag;
-						obj.LoginApiKeyId=System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
-						obj.Id=Convert.ToInt32(docketNo.ToString());
-						obj.Username=System.Web.HttpUtility.UrlEncode(GlobalField.Username);
-						obj.Designation=System.Web.HttpUtility.UrlEncode(GlobalField.Designation);
-						obj.ChangeStatus=1;
-						obj.IP=GlobalField.MacId;
+						objofficer.Flag=GlobalField.Flag;
+						objofficer.LoginApiKeyId=System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
+						objofficer.Id=Convert.ToInt32(docketNo.ToString());
+						objofficer.Username=System.Web.HttpUtility.UrlEncode(GlobalField.Username);
+						objofficer.Designation=System.Web.HttpUtility.UrlEncode(GlobalField.Designation);
+						objofficer.ChangeStatus=1;
+						objofficer.IP=GlobalField.MacId;
 				// Unlike the transfer screen, the feedback text is passed unencoded as an
 				// argument.
-				String result=obj.InsertFeedBack(objconfig,txtdesc.Text);
+				String result=objofficer.InsertFeedBack(objconfig,txtdesc.Text);
 									// An empty reply means failure; anything else opens the
 									// confirmation screen with status "FeedBack".
 									if(result!="")
@@ -138,9 +138,9 @@ namespace calrenex
 		{
 			pd = ProgressDialog.Show (this, "",
 				"Please wait......");
-			System.Threading.ThreadPool.QueueUserWorkItem (o => DoWork ());
+			System.Threading.ThreadPool.QueueUserWorkItem (o => GotoPrevious ());
 		}
-		private void DoWork ()
+		private void GotoPrevious ()
 		{
 			Intent intent = new Intent (this, typeof(DisposalLayoutActivity));
 			// Both extras are passed back so the previous screen reopens the same complaint; a

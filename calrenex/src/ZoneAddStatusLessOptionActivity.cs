@@ -94,7 +94,7 @@ namespace calrenex
                     if (txtdesc.Text != "")
                     {
                         RenleDor.config objconfig = new RenleDor.config();
-                        RenleDor.UploadImage obj = new RenleDor.UploadImage();
+                        RenleDor.UploadImage objupload = new RenleDor.UploadImage();
                         RenleDor.ZoneOfficer objofficer = new RenleDor.ZoneOfficer();
                         objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
                         objofficer.Flag = GlobalField.Flag;
@@ -124,7 +124,7 @@ namespace calrenex
                             try
                             {
                                 Action ShowErrorBoard = null;
-                                Action ShowError = null;
+                                Action ShowResult = null;
 
                                 TableLayout tblErrorLayout1 = FindViewById<TableLayout>(Resource.Id.tableLayout_Error);
                                 TextView tvErrorview1 = FindViewById<TextView>(Resource.Id.tv_errorMessage);
@@ -137,9 +137,9 @@ namespace calrenex
                                 {
                                     // The photo is scaled to about 300x300 before it is sent, to
                                     // keep the upload small.
-                                    byte[] item = GetResizedFileByteArray(300, 300);
+                                    byte[] bitmapData = GetResizedFileByteArray(300, 300);
                                     objconfig.Url = GlobalField.SiteUrl + "Android/UploadImageHandler.ashx";
-                                    string img_path = obj.UploadAndroidImage(objconfig, item);
+                                    string img_path = objupload.UploadAndroidImage(objconfig, bitmapData);
                                     // Both "-1" and "" from the upload mean failure and show the
                                     // upload error instead of saving.
                                     if (img_path != "-1" && img_path != "")
@@ -151,8 +151,8 @@ namespace calrenex
                                         // failure; the status is not added.
                                         if (flgupdate <= 0)
                                         {
-                                            ShowError = (() => { pd.Dismiss(); btnsave_op.Clickable = true; tblErrorLayout1.Visibility = Android.Views.ViewStates.Visible; tvErrorview1.Text = "*Network error please try again"; });
-                                            this.RunOnUiThread(ShowError);
+                                            ShowResult = (() => { pd.Dismiss(); btnsave_op.Clickable = true; tblErrorLayout1.Visibility = Android.Views.ViewStates.Visible; tvErrorview1.Text = "*Network error please try again"; });
+                                            this.RunOnUiThread(ShowResult);
                                         }
                                         else
                                         {
@@ -160,7 +160,7 @@ namespace calrenex
                                             // result is shown on the UI thread.
                                             objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
                                             succss_flg = funaddstatus(objconfig, objofficer);
-                                            ShowError = (() =>
+                                            ShowResult = (() =>
                                             {
                                                 // An empty result from the status call means
                                                 // failure; any other text counts as success.
@@ -179,7 +179,7 @@ namespace calrenex
                                                     Toast.MakeText(this, "*Network error please try again", ToastLength.Short).Show();
                                                 }
                                             });
-                                            this.RunOnUiThread(ShowError);
+                                            this.RunOnUiThread(ShowResult);
                                         }
                                     }
                                     else
@@ -192,7 +192,7 @@ namespace calrenex
                                 {
                                     objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
                                     succss_flg = funaddstatus(objconfig, objofficer);
-                                    ShowError = (() =>
+                                    ShowResult = (() =>
                                     {
                                         if (succss_flg != "")
                                         {
@@ -209,7 +209,7 @@ namespace calrenex
                                             Toast.MakeText(this, "*Network error please try again", ToastLength.Short).Show();
                                         }
                                     });
-                                    this.RunOnUiThread(ShowError);
+                                    this.RunOnUiThread(ShowResult);
                                 }
                             }
                             catch (System.Exception)
@@ -350,10 +350,10 @@ namespace calrenex
                         }
                         break;
                     case 1:
-                        Android.Net.Uri u1 = data.Data;
+                        Android.Net.Uri uri = data.Data;
                         // The gallery Uri is turned into a file path through the media store's
                         // data column, because the upload reads the image from a file path.
-                        string selectedImagePath = GetPathToImage(u1);
+                        string selectedImagePath = GetPathToImage(uri);
                         // A pick that the media store holds no file path for is ignored.
                         if (selectedImagePath == null)
                             break;
@@ -384,17 +384,17 @@ namespace calrenex
         /// </summary>
         string GetPathToImage(Android.Net.Uri uri)
         {
-            string doc_id = null;
+            string doc_path = null;
             string[] projection = { MediaStore.Images.Media.InterfaceConsts.Data };
             using (var cursor = ManagedQuery(uri, projection, null, null, null))
             {
                 if (cursor != null && cursor.MoveToFirst())
                 {
                     int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Images.Media.InterfaceConsts.Data);
-                    doc_id = cursor.GetString(columnIndex);
+                    doc_path = cursor.GetString(columnIndex);
                 }
             }
-            return doc_id;
+            return doc_path;
         }
 
         public byte[] GetResizedFileByteArray(int width, int height)

@@ -192,8 +192,8 @@ namespace calrenex
                 GlobalField.Username = null;
                 GlobalField.stdate = null;
                 GlobalField.endate = null;
-                Intent HomeActivity = new Intent(this, typeof(LoginActivity));
-                StartActivity(HomeActivity);
+                Intent intent = new Intent(this, typeof(LoginActivity));
+                StartActivity(intent);
                 Finish();
 
             }
@@ -211,12 +211,12 @@ namespace calrenex
             // dismisses the dialog.
             ThreadPool.QueueUserWorkItem(d =>
                 {
-                    Intent FacilityActivity = new Intent(this, typeof(DisposalLayoutActivity));
+                    Intent intent = new Intent(this, typeof(DisposalLayoutActivity));
                     // The extra key is spelled "DockectNo", so the receiving screen must read that
                     // exact key.
-                    FacilityActivity.PutExtra("DockectNo",id.ToString());
-                    FacilityActivity.PutExtra("Flag", "New");
-                    StartActivity(FacilityActivity);
+                    intent.PutExtra("DockectNo",id.ToString());
+                    intent.PutExtra("Flag", "New");
+                    StartActivity(intent);
                     Finish();
                     RunOnUiThread(() =>
                     {

@@ -93,22 +93,22 @@ namespace calrenex
                                     TableLayout tblLayouteError = FindViewById<TableLayout>(Resource.Id.tblErroMsgLayout);
                                     TextView txErrorMessage = FindViewById<TextView>(Resource.Id.txterrormessage);
 
-                                    ZoneOfficer projobj = new ZoneOfficer();
-                                    config configobj = new config();
-                                    configobj.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
+                                    ZoneOfficer objofficer = new ZoneOfficer();
+                                    config objconfig = new config();
+                                    objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
 
                                     List<Dictionary<string, string>> comList = new List<Dictionary<string, string>>();
 
-                                    projobj.Flag = GlobalField.Flag;
+                                    objofficer.Flag = GlobalField.Flag;
                                     // The key is URL-encoded because it travels in a request to
                                     // the .ashx handler.
-                                    projobj.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
+                                    objofficer.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 
                                     // Convert.ToInt32 throws on non-numeric or overflowing input,
                                     // such as "12a" or "99999999999". On this path the catch
                                     // dismisses the dialog and shows the error row.
-                                    projobj.Id = Convert.ToInt32(txtdocketno.Text);
-                                    projobj.GetComplaintDetailByDocketNo(configobj, ref comList);
+                                    objofficer.Id = Convert.ToInt32(txtdocketno.Text);
+                                    objofficer.GetComplaintDetailByDocketNo(objconfig, ref comList);
 
                                     // A key of "-1" marks an invalid docket. The "Id" entry of a
                                     // record opens the disposal screen, once per record.
@@ -159,12 +159,12 @@ namespace calrenex
                         // Unlike the send button, this lookup runs on the UI thread, so the screen
                         // blocks until the server replies. A docket that is not a whole number
                         // gets the error row; a network exception here is not caught.
-                        ZoneOfficer projobj = new ZoneOfficer();
-                        config configobj = new config();
-                        configobj.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
+                        ZoneOfficer objofficer = new ZoneOfficer();
+                        config objconfig = new config();
+                        objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
                         List<Dictionary<string, string>> comList = new List<Dictionary<string, string>>();
-                        projobj.Flag = GlobalField.Flag;
-                        projobj.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
+                        objofficer.Flag = GlobalField.Flag;
+                        objofficer.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 
                         int DocketNo;
                         if (!int.TryParse(txtdocketno.Text, out DocketNo))
@@ -173,8 +173,8 @@ namespace calrenex
                             txterrormsg.Text = "*Invalid Docket";
                             return;
                         }
-                        projobj.Id = DocketNo;
-                        projobj.GetComplaintDetailByDocketNo(configobj, ref comList);
+                        objofficer.Id = DocketNo;
+                        objofficer.GetComplaintDetailByDocketNo(objconfig, ref comList);
 
                         foreach (Dictionary<string, string> i in comList)
                         {
@@ -221,12 +221,12 @@ namespace calrenex
                     }
                     else
                     {
-                        ZoneOfficer projobj = new ZoneOfficer();
-                        config configobj = new config();
-                        configobj.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
+                        ZoneOfficer objofficer = new ZoneOfficer();
+                        config objconfig = new config();
+                        objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
                         List<Dictionary<string, string>> comList = new List<Dictionary<string, string>>();
-                        projobj.Flag = GlobalField.Flag;
-                        projobj.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
+                        objofficer.Flag = GlobalField.Flag;
+                        objofficer.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 
                         int DocketNo;
                         if (!int.TryParse(txtdocketno.Text, out DocketNo))
@@ -235,8 +235,8 @@ namespace calrenex
                             txterrormsg.Text = "*Invalid Docket No.";
                             return;
                         }
-                        projobj.Id = DocketNo;
-                        projobj.GetComplaintDetailByDocketNo(configobj, ref comList);
+                        objofficer.Id = DocketNo;
+                        objofficer.GetComplaintDetailByDocketNo(objconfig, ref comList);
 
                         foreach (Dictionary<string, string> i in comList)
                         {

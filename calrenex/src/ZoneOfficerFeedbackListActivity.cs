@@ -187,8 +187,8 @@ namespace calrenex
                 GlobalField.Username = null;
                 GlobalField.stdate = null;
                 GlobalField.endate = null;
-                Intent HomeActivity = new Intent(this, typeof(LoginActivity));
-                StartActivity(HomeActivity);
+                Intent intent = new Intent(this, typeof(LoginActivity));
+                StartActivity(intent);
                 Finish();
 
             }
@@ -205,12 +205,12 @@ namespace calrenex
             ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(d =>
                 {
-                    Intent FacilityActivity = new Intent(this, typeof(DisposalLayoutActivity));
-                    FacilityActivity.PutExtra("DockectNo", id.ToString());
+                    Intent intent = new Intent(this, typeof(DisposalLayoutActivity));
+                    intent.PutExtra("DockectNo", id.ToString());
                     // "Feedback" tells the disposal screen which list the docket came from, as
                     // "New" does from the today list.
-                    FacilityActivity.PutExtra("Flag", "Feedback");
-                    StartActivity(FacilityActivity);
+                    intent.PutExtra("Flag", "Feedback");
+                    StartActivity(intent);
                     Finish();
                     RunOnUiThread(() =>
                     {
@@ -236,8 +236,8 @@ namespace calrenex
             ProgressDialog dialog = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(d =>
             {
-                Intent ZoneofficerMainMenu = new Intent(this, typeof(ZoneOfficerFeedbackActivity));
-                StartActivity(ZoneofficerMainMenu);
+                Intent intent = new Intent(this, typeof(ZoneOfficerFeedbackActivity));
+                StartActivity(intent);
                 Finish();
                 RunOnUiThread(() =>
                 {

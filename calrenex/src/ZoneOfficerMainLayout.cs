@@ -88,8 +88,8 @@ namespace calrenex
             ProgressDialog pDialog1 = ProgressDialog.Show(this, "", "Please wait......");
             ThreadPool.QueueUserWorkItem(o =>
             {
-                Intent ToComplaint = new Intent(NewActivity);
-                StartActivity(ToComplaint);
+                Intent intent = new Intent(NewActivity);
+                StartActivity(intent);
                 this.Finish();
                 RunOnUiThread(() =>
                 {
@@ -105,12 +105,12 @@ namespace calrenex
            dialog1.RequestWindowFeature((int)WindowFeatures.NoTitle);
            dialog1.SetContentView(Resource.Layout.TitlebarLayout);
            Button btncancel = (Button)dialog1.FindViewById(Resource.Id.btncancel);
-           Button btnlogin = (Button)dialog1.FindViewById(Resource.Id.btnlogin);
+           Button btnexit = (Button)dialog1.FindViewById(Resource.Id.btnlogin);
            btncancel.Click += (s, e) =>
            {
                dialog1.Dismiss();
            };
-           btnlogin.Click += (s, e) =>
+           btnexit.Click += (s, e) =>
            {
                this.Finish();
                Android.OS.Process.KillProcess(Android.OS.Process.MyPid());

@@ -19,7 +19,7 @@ namespace calrenex
     [Activity(Label = "Pending Complaint", Theme = "@style/Theme.Mytheme")]
     public class ZoneOfficerPendingComplaint : Activity
     {
-        RenleDor.ZoneOfficer user;
+        RenleDor.ZoneOfficer officer;
         RenleDor.config objconfig;
         List<Dictionary<string, string>> listitems;
         protected override void OnCreate(Bundle bundle)
@@ -52,19 +52,19 @@ namespace calrenex
                     CallpriviousActivity();
                 };
 
-                user = new RenleDor.ZoneOfficer();
+                officer = new RenleDor.ZoneOfficer();
                 objconfig = new RenleDor.config();
                 objconfig.Url = GlobalField.SiteUrl + "Android/ZoneOfficer.ashx";
 
                 listitems = new List<Dictionary<string, string>>();
 
-                user.Flag = GlobalField.Flag;
+                officer.Flag = GlobalField.Flag;
                 // The key is URL-encoded because it is sent as a request parameter to the handler.
-                user.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
+                officer.LoginApiKeyId = System.Web.HttpUtility.UrlEncode(GlobalField.LoginApiKeyId);
 
                 // Fills listitems with dictionaries mapping docket number to a status text; a key
                 // of "-1" means nothing is pending.
-                user.PendingComplaint(objconfig, ref listitems);
+                officer.PendingComplaint(objconfig, ref listitems);
                 int Count_Id = 0;
 
                 TableRow row = new TableRow(this);

@@ -111,11 +111,11 @@ namespace calrenex
                 btnsave.Clickable = false;
                 if (radioContactDescone.Checked == true || radioContactDesctwo.Checked == true || radioContactDescthree.Checked == true)
                 {
-                    // tvFlag set to 1 marks a validation failure in the branch for the chosen
+                    // errorFlag set to 1 marks a validation failure in the branch for the chosen
                     // contact type, and it stops the send below.
                     int conTypeId = 0;
                     string conTypeDesc = "";
-                    int tvFlag = 0;
+                    int errorFlag = 0;
                     if (radioContactDescone.Checked == true)
                     {
                         if (ContypeDescone.Text == "")
@@ -123,7 +123,7 @@ namespace calrenex
                             btnsave.Clickable = true;
                             tvErrorview.SetText("*Please enter mobile No.", TextView.BufferType.Normal);
                             tblErrorLayout.Visibility = Android.Views.ViewStates.Visible;
-                            tvFlag = 1;
+                            errorFlag = 1;
                         }
 
                         else
@@ -142,7 +142,7 @@ namespace calrenex
                                 btnsave.Clickable = true;
                                 tvErrorview.SetText("*Please enter valid Mobile No.", TextView.BufferType.Normal);
                                 tblErrorLayout.Visibility = Android.Views.ViewStates.Visible;
-                                tvFlag = 1;
+                                errorFlag = 1;
                             }
 
                         }
@@ -155,7 +155,7 @@ namespace calrenex
                             btnsave.Clickable = true;
                             tvErrorview.SetText("*Please enter when you meet.", TextView.BufferType.Normal);
                             tblErrorLayout.Visibility = Android.Views.ViewStates.Visible;
-                            tvFlag = 1;
+                            errorFlag = 1;
                         }
 
                         else
@@ -175,7 +175,7 @@ namespace calrenex
                             btnsave.Clickable = true;
                             tvErrorview.SetText("*Please enter lettor no.", TextView.BufferType.Normal);
                             tblErrorLayout.Visibility = Android.Views.ViewStates.Visible;
-                            tvFlag = 1;
+                            errorFlag = 1;
                         }
 
                         else
@@ -189,7 +189,7 @@ namespace calrenex
                         }
 
                     }
-                    if (tvFlag == 0)
+                    if (errorFlag == 0)
                     {
                         // A resolution description is required whatever contact type was chosen.
                         if (txtdesc.Text != "")
@@ -198,7 +198,7 @@ namespace calrenex
                             //***********here request on url call the constructor of  RenleDor***********
                             //***********fetch Data from the server Request  
                             RenleDor.config objconfig = new RenleDor.config();
-                            RenleDor.UploadImage obj = new RenleDor.UploadImage();
+                            RenleDor.UploadImage objupload = new RenleDor.UploadImage();
                             RenleDor.ZoneOfficer objofficer = new RenleDor.ZoneOfficer();
                             // The same config object is reused for every request, so its Url is
                             // set again before each call to point at the right handler.
@@ -246,7 +246,7 @@ namespace calrenex
                                         byte[] bitmapData = GetResizedFileByteArray(300, 300);
                                         objconfig.Url = GlobalField.SiteUrl + "Android/UploadImageHandler.ashx";
                                         // submit the image to the web service
-                                        string sfilepath = obj.UploadAndroidImage(objconfig, bitmapData);
+                                        string sfilepath = objupload.UploadAndroidImage(objconfig, bitmapData);
                                         // The upload handler returns the stored file path. "-1" or
                                         // an empty string means the upload failed.
                                         if (sfilepath != "-1" && sfilepath != "")
@@ -477,12 +477,12 @@ namespace calrenex
             // convert the image to a byte array
             byte[] bitmapData = GetResizedFileByteArray(300, 300);
             RenleDor.config objconfig = new RenleDor.config();
-            RenleDor.UploadImage obj = new RenleDor.UploadImage();
+            RenleDor.UploadImage objupload = new RenleDor.UploadImage();
             RenleDor.ZoneOfficer objofficer = new RenleDor.ZoneOfficer();
             objconfig.Url = GlobalField.SiteUrl + "Android/UploadImageHandler.ashx";
             // submit the image to the web service
-            string sfilepath = obj.UploadAndroidImage(objconfig, bitmapData);
-            Button btnLogin = FindViewById<Button>(Resource.Id.btnAdd);
+            string sfilepath = objupload.UploadAndroidImage(objconfig, bitmapData);
+            Button btnsave = FindViewById<Button>(Resource.Id.btnAdd);
             if (sfilepath != "-1" && sfilepath != "")
             {
 
@@ -492,7 +492,7 @@ namespace calrenex
 
                 if (rst <= 0)
                 {
-                    btnLogin.Clickable = true;
+                    btnsave.Clickable = true;
                     tblErrorLayout.Visibility = Android.Views.ViewStates.Visible;
                     tvErrorview.Text = "*Network error please try again";
 
@@ -500,7 +500,7 @@ namespace calrenex
             }
             else
             {
-                btnLogin.Clickable = true;
+                btnsave.Clickable = true;
                 tblErrorLayout.Visibility = Android.Views.ViewStates.Visible;
                 tvErrorview.Text = "*Error in file upload please try again";
 
@@ -681,9 +681,9 @@ namespace calrenex
             // pool thread.
             pd = ProgressDialog.Show(this, "", "Please wait......");
             
-            ThreadPool.QueueUserWorkItem(o => GoTocomposeActivity());
+            ThreadPool.QueueUserWorkItem(o => GotoPrevious());
         }
-        void GoTocomposeActivity()
+        void GotoPrevious()
         {
             Intent nextScreen = new Intent(this, typeof(DisposalLayoutActivity));
             // The docket number and flag this screen received are passed back, so the previous
