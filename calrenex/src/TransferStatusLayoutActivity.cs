@@ -31,8 +31,8 @@ namespace calrenex
 				var btnsave = FindViewById<Button>(Resource.Id.btn_submit);
 				var txtdesc=FindViewById<EditText>(Resource.Id.txt_description);
 				var txt_docId=FindViewById<TextView>(Resource.Id.txt_DocketNo);
-				var logoutImageView = FindViewById<ImageView>(Resource.Id.imgView_Logout);
-				logoutImageView.SetImageResource(Resource.Drawable.lnnback);
+				var backImageView = FindViewById<ImageView>(Resource.Id.imgView_Logout);
+				backImageView.SetImageResource(Resource.Drawable.lnnback);
 				var tblErrorLayout=FindViewById<TableLayout>(Resource.Id.tbl_error_layout_AddDes);
 				var tvErrorview=FindViewById<TextView>(Resource.Id.txt_error_msg_AddDes);
 				 
@@ -45,7 +45,7 @@ namespace calrenex
 				txt_docId.Text=docketNo.ToString();
 
 				btnsave.Clickable=true;
-				logoutImageView.Click+=delegate {
+				backImageView.Click+=delegate {
 					CallpriviousActivity();
 				};
 				btnsave.Click+= delegate {

@@ -26,8 +26,8 @@ namespace calrenex
 
 			var logoImageView = FindViewById<ImageView>(Resource.Id.img_LNNlogo);
 			logoImageView.SetImageResource(Resource.Drawable.nnlogo);
-			var logoutImageView = FindViewById<ImageView>(Resource.Id.imgView_Logout);
-			logoutImageView.SetImageResource(Resource.Drawable.lnnback);
+			var backImageView = FindViewById<ImageView>(Resource.Id.imgView_Logout);
+			backImageView.SetImageResource(Resource.Drawable.lnnback);
 			var txt_nagarnigam_name = FindViewById<TextView>(Resource.Id.txt_NagarNigamName);
 			txt_nagarnigam_name.SetText(GlobalField.NagarNigamName, TextView.BufferType.Normal);
 			var txt_nagarnigam_copyright = FindViewById<TextView>(Resource.Id.txt_NagarNigamCopyRight);
@@ -55,7 +55,7 @@ namespace calrenex
 		    savebutton=FindViewById<Button>(Resource.Id.btn_submit);
 
 			savebutton.Clickable = true;
-			logoutImageView.Click+= delegate {
+			backImageView.Click+= delegate {
 				sendpriviouspage(objcomplaint.ComplaintNatureId,userMobileNo);
 			};
 			// Runs on the UI thread before the form is shown.

@@ -30,8 +30,8 @@ namespace calrenex
 				var btnsave = FindViewById<Button>(Resource.Id.btn_submit);
 				var txtdesc=FindViewById<EditText>(Resource.Id.txt_description);
 				var txt_docId=FindViewById<TextView>(Resource.Id.txt_DocketNo);
-				var logoutImageView = FindViewById<ImageView>(Resource.Id.imgView_Logout);
-				logoutImageView.SetImageResource(Resource.Drawable.lnnback);
+				var backImageView = FindViewById<ImageView>(Resource.Id.imgView_Logout);
+				backImageView.SetImageResource(Resource.Drawable.lnnback);
 				var tblErrorLayout=FindViewById<TableLayout>(Resource.Id.tbl_error_layout_AddDes);
 				 
 				var txt_welComeMsg=FindViewById<TextView>(Resource.Id.txt_welcome_zo);
@@ -41,7 +41,7 @@ namespace calrenex
 				btnsave.Clickable=true;
 				// A missing "DockectNo" extra throws here.
 				txt_docId.Text=docketNo.ToString();
-				logoutImageView.Click+=delegate {
+				backImageView.Click+=delegate {
 					CallpriviousActivity();
 				};
 				btnsave.Click+= delegate {

@@ -39,8 +39,8 @@ namespace calrenex
                 headermessage.SetText(GlobalField.NagarNigamName, TextView.BufferType.Normal);
 
 
-                TextView CopyRightDev1 = FindViewById<TextView>(Resource.Id.copyright1);
-                CopyRightDev1.SetText(GlobalField.NagarNigamCopyRightText, TextView.BufferType.Normal);
+                TextView txtcopyright = FindViewById<TextView>(Resource.Id.copyright1);
+                txtcopyright.SetText(GlobalField.NagarNigamCopyRightText, TextView.BufferType.Normal);
                 
 
                 TextView HeaderTextName = FindViewById<TextView>(Resource.Id.HeaderTextName);

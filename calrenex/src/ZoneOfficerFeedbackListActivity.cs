@@ -49,9 +49,9 @@ namespace calrenex
                 headingDate.SetText(System.DateTime.Now.Date.ToString("dd/MM/yyyy"), TextView.BufferType.Normal);
 
 
-                TextView CopyRightDev1 = FindViewById<TextView>(Resource.Id.copyright1);
+                TextView txtcopyright = FindViewById<TextView>(Resource.Id.copyright1);
 
-                CopyRightDev1.SetText(GlobalField.NagarNigamCopyRightText, TextView.BufferType.Normal);
+                txtcopyright.SetText(GlobalField.NagarNigamCopyRightText, TextView.BufferType.Normal);
 
                 // The range is read from the session fields; if either is null, the ToString call
                 // below throws before any request is sent.
